@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class ENV_ToiletPaperPool : MonoBehaviour
+{
+	bool oneUse;
+	Vector3 spawnLocation;
+
+    void Awake()
+	{
+		spawnLocation = this.transform.position;
+		oneUse = true;
+	}
+
+	public void OnSelect()
+	{
+		if(oneUse == true)
+		{
+			Instantiate(gameObject);
+			GetComponentInChildren<SpriteRenderer>().enabled = true;
+			oneUse = false;
+		}
+	}
+
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UI_CharacterDrawer : MonoBehaviour
+{
+    
+
+    public List<Vector2> positionList;
+    public List<bool> availabilityList;
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class XMAS_Dinner_CoveredDish : MonoBehaviour
+{
+    public XMAS_DinnerController myXMASDinnerController;
+
+    [Header("References to Gift Box Components")]
+    public SpriteRenderer mySpriteRenderer;
+    public BoxCollider2D myBoxCollider2D;
+    public ParticleSystem GiftBoxParticleSystemPoof;
+    public ParticleSystem GiftBoxParticleSystemSparkle;
+    public AudioSource AudioSourceSparkle;
+    public Animator myAnimator;
+    public AudioSource AudioSourcePoof;
+
+    public GameObject thisDish;
+    private GameObject newDish;
+
+    public void RevealDishCover(bool showDish)
+    {
+        if (showDish)
+        {
+            mySpriteRenderer.enabled = true;
+            myBoxCollider2D.enabled = true;
+            myAnimator.SetTrigger("true");
+            GiftBoxParticleSystemPoof.Play();
+            GiftBoxParticleSystemSparkle.Play();
+            AudioSourceSparkle.Play();
+        }
+        else
+        {
+            mySpriteRenderer.enabled = false;
+            myBoxCollider2D.enabled = false;
+            GiftBoxParticleSystemSparkle.Stop();
+            AudioSourcePoof.Play();
+        }
+    }
+
+    public void UncoverDish()
+    {
+        RevealDishCover(false);
+        newDish = Instantiate(thisDish, transform.position, Quaternion.identity);
+        newDish.GetComponent<XMAS_Dinner_Dish>().UncoverDishOnTable();
+    }
+}

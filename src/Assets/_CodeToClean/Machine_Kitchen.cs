@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Machine_Kitchen : MonoBehaviour
+{
+    public ENV_Door OvenDoor;
+    public SpriteRenderer OvenLight;
+    
+    public void TriggerLights(bool lightsOn)
+    {
+        OvenLight.enabled = lightsOn;
+    }
+}

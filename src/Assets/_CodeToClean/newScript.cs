@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class newScript : MonoBehaviour
+{
+
+    public int propNumber;
+
+    void Start()
+    {
+        
+    }
+
+}

@@ -1,0 +1,61 @@
+using UnityEngine;
+
+public class Doll_Foot : MonoBehaviour {
+    public Vector3 floorColliderVector;
+	public Doll_Controller dollParent;
+	public int level;
+	public ENV_FloorCollider.FloorCollidesWith x;
+	int counter;
+
+	void Awake()
+	{
+		dollParent = GetComponentInParent<Doll_Controller> ();
+		counter = 0;
+
+	}
+
+	
+	void OnTriggerEnter2D (Collider2D col){
+		// if the triggered collider is the floor
+		if (col.gameObject.layer == 10) {      
+
+			// store the level value of the collided floor
+			if (col.gameObject.GetComponent<ENV_FloorCollider> ()) {
+				level = col.gameObject.GetComponent<ENV_FloorCollider> ().floorColliderLevel;
+				x = col.gameObject.GetComponent<ENV_FloorCollider> ().collidesWith;
+			}
+
+            floorColliderVector = col.gameObject.transform.position;
+            // set bool statements in parent
+            dollParent.collidingWithFloor = true;
+			// set collider level on parent
+			dollParent.FloorLayer = level;
+			dollParent.FloorCollisionEnum = x;
+            dollParent.floorVector = floorColliderVector;
+
+			if (col.gameObject.tag == "Staircase") {
+				dollParent.collidingWithStaircase = true;
+				
+			}
+
+			dollParent.SetFloorLayer (x);
+		}
+
+	}
+
+	void OnTriggerExit2D (Collider2D col){
+		// if the triggered collider has the floor layer
+		if (col.gameObject.layer == 10) {
+
+			level = 0; //reset level to 0
+
+			// unset bool statements
+			dollParent.collidingWithFloor = false;
+			if (col.gameObject.tag == "Staircase") {
+				dollParent.collidingWithStaircase = false;
+			}
+
+
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ENV_SE : MonoBehaviour {
+    [Header("References to Components")]
+    public AudioSource myAudioSource;
+
+    public void ActivateSE()
+    {
+        myAudioSource.Play();
+    }
+
+}

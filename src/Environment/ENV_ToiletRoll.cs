@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ENV_ToiletRoll : MonoBehaviour {
+    public bool doorOpen;
+
+    [Header("Sprites for Door")]
+    public Sprite emptyRoll;
+    public Sprite fullRoll;
+
+ 
+}
