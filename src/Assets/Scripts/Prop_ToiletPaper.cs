@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ENV_ToiletPaperPool : MonoBehaviour
+public class Prop_ToiletPaper : MonoBehaviour
 {
 	bool oneUse;
 	Vector3 spawnLocation;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ENV_ToiletRoll : MonoBehaviour {
+public class ENV_ToiletRollHolder : MonoBehaviour {
     public bool doorOpen;
 
     [Header("Sprites for Door")]
