@@ -5,8 +5,8 @@ public class Input_Controller : MonoBehaviour
 {
     public bool drawerOpen;
 
-    private float LeftEdgeBoundary;
-    private float RightEdgeBoundary;
+    public float LeftEdgeBoundary;
+    public float RightEdgeBoundary;
 
     [Header("Bounds for Selectable Objects")]
     public float xScreenMin;

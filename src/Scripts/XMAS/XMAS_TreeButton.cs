@@ -62,6 +62,7 @@ public class XMAS_TreeButton : MonoBehaviour {
             case ShowResult.Finished:
                 Debug.Log("The ad was successfully shown.");
                 AdsWatched++;
+                MyPortrait.UpdateFrame(AdsWatched);
                 Analytics.CustomEvent("Ad_Complete_XmasButton");
                 break;
             case ShowResult.Skipped:

@@ -38,6 +38,12 @@ public class UI_CharacterDrawer_Tab : MonoBehaviour {
 
 	public void ShowPanel()
     {
+        //Tell the other tabs to hide before this one becomes the active tab.
+        if (ChangeTabEvent != null)
+        {
+            ChangeTabEvent();
+        }
+
         isActiveTab = true;
 
         UpdateSlots();

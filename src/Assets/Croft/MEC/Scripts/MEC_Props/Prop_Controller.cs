@@ -285,7 +285,7 @@ public class Prop_Controller : MonoBehaviour
 
 		if(!isSelected) //<<Ensures that if the prop isn't selected this isn't called. Prevents floor multiple floor layers from colliding with each other if they are stacked on top of each other.
 		{	
-			if(CollisionMask == ENV_FloorCollider.FloorCollidesWith.Nothing || CollisionMask == ENV_FloorCollider.FloorCollidesWith.Prop) //<<Only set floor layer if the prop is meant to collide with this specific collider.
+			if(CollisionMask == ENV_FloorCollider.FloorCollidesWith.Both || CollisionMask == ENV_FloorCollider.FloorCollidesWith.Prop) //<<Only set floor layer if the prop is meant to collide with this specific collider.
 			{
 						
 				if(transform.parent == Props)
@@ -825,6 +825,16 @@ public class Prop_Controller : MonoBehaviour
 			myParticleSystem.GetComponent<ParticleSystemRenderer>().sortingLayerName = "Props";
 			myParticleSystem.GetComponent<ParticleSystemRenderer>().sortingOrder = GetComponentInChildren<Prop_FryingPan>().mySortingGroup.sortingOrder + 1; 
 		}
+		//Are we stacking onto another prop? Done before the checks below so a stacked prop keeps its new parent and stays kinematic.
+		if(GetComponentInChildren<Prop_Stackable>())
+		{
+			GetComponentInChildren<Prop_Stackable>().StackProp();
+			if(transform.parent == null) //<<StackProp un-parents us when we are not over another prop; return us to the props so we can land on the floor.
+			{
+				transform.parent = Props;
+			}
+		}
+
 		//Run through checks to see if our current object is a prop that we might be throwing somewhere!!!
 		if(overOpenBin && binGameobject != null)
 		{
