@@ -17,13 +17,17 @@ public static partial class Scenes
 		Engine.SceneBuilders[2] = () => BuildLevel(2);
 	}
 
-	// Each job group adds its own objects through these.
-	static partial void RewardsHud(Transform hud);
+	// Each job group adds its own objects through these: the house's once (persistent props and
+	// prefabs, under PROPS), the level's on every load of scene 1 or 2.
 	static partial void PropsHouse(Transform props);
 	static partial void PropsLevel(int level);
+	static partial void DollsHouse(Transform props);
 	static partial void DollsLevel(int level);
+	static partial void DressHouse(Transform props);
+	static partial void DressLevel(int level);
 	static partial void RoomsHouse(Transform props);
 	static partial void RoomsLevel(int level);
+	static partial void RewardsHud(Transform hud);
 	static partial void RewardsHouse(Transform props);
 	static partial void RewardsLevel(int level);
 	static partial void XmasHouse(Transform props);
@@ -320,6 +324,8 @@ public static partial class Scenes
 		}
 
 		PropsHouse(props);
+		DollsHouse(props);
+		DressHouse(props);
 		RoomsHouse(props);
 		RewardsHouse(props);
 		XmasHouse(props);
@@ -508,6 +514,7 @@ public static partial class Scenes
 
 		PropsLevel(level);
 		DollsLevel(level);
+		DressLevel(level);
 		RoomsLevel(level);
 		RewardsLevel(level);
 		XmasLevel(level);
