@@ -94,7 +94,19 @@ public static partial class Scenes
 	// group and sprite; a foot child that meets floors. It rests (kinematic) until picked up.
 	public static Prop_Controller Prop(string name, Transform parent, float x, float y, int level, string tag = "Untagged", int floorLayer = 2)
 	{
-		GameObject go = Obj(name, parent, x, y, -floorLayer - 10);
+		return MakeProp(Obj(name, parent, x, y, -floorLayer - 10), level, tag, floorLayer);
+	}
+
+	// A prop that the scripts instantiate: it belongs to no scene.
+	public static Prop_Controller PrefabProp(string name, string tag = "Untagged")
+	{
+		GameObject go = Prefab(name);
+		go.transform.localPosition = new Vector3(0, 0, -12);
+		return MakeProp(go, 1, tag, 2);
+	}
+
+	static Prop_Controller MakeProp(GameObject go, int level, string tag, int floorLayer)
+	{
 		go.tag = tag;
 		go.layer = 17;
 		Box(go, 1, 1);
@@ -103,7 +115,7 @@ public static partial class Scenes
 		go.AddComponent<AudioSource>();
 		SortingGroup group = go.AddComponent<SortingGroup>();
 		group.sortingLayerName = "Floor" + floorLayer.ToString("00");
-		SpriteRenderer renderer = Renderer(go, name);
+		SpriteRenderer renderer = Renderer(go, go.name);
 		GameObject foot = Obj("Foot", go.transform, 0, -0.4f, 0);
 		foot.AddComponent<Prop_Foot>();
 		Box(foot, 0.4f, 0.1f);
@@ -121,8 +133,8 @@ public static partial class Scenes
 	// A prop that PERSIST_PROPS keeps and refreshes on every level load.
 	public static Prop_Controller HouseProp(string name, float x, float y, int level, string tag = "Untagged", int floorLayer = 2)
 	{
-		Prop_Controller prop = Prop(name, PERSIST_PROPS.instance.transform, x, y, level, tag, floorLayer);
-		PERSIST_PROPS.instance.allProps.Add(prop.gameObject);
+		Prop_Controller prop = Prop(name, House.transform, x, y, level, tag, floorLayer);
+		House.allProps.Add(prop.gameObject);
 		return prop;
 	}
 
@@ -274,10 +286,13 @@ public static partial class Scenes
 	#endregion
 
 	#region The house: what persists across the two levels
+	// PERSIST_PROPS of the house (its instance is set only once the house wakes up).
+	public static PERSIST_PROPS House;
+
 	static void BuildHouse()
 	{
 		GameObject propsRoot = Obj("PROPS", null, 0, 0, 0);
-		propsRoot.AddComponent<PERSIST_PROPS>();
+		House = propsRoot.AddComponent<PERSIST_PROPS>();
 		PERSISTENCE.instance.PropsParent = propsRoot.transform;
 		Transform props = propsRoot.transform;
 

@@ -1,0 +1,79 @@
+// Stars and rewards (J26-J28): the TV on each floor, the front door and its deliveries.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static partial void RewardsHouse(Transform props)
+	{
+		PERSIST_PROPS keeper = House;
+
+		// The delivery box opens to one of its presents.
+		Prop_DeliveryBox delivery = PrefabProp("DeliveryBox", "DeliveryBox").gameObject.AddComponent<Prop_DeliveryBox>();
+		DeliveryParts(delivery.gameObject, out delivery.LargeCollider, out delivery.mySpriteRenderer, out delivery.myPE, out delivery.mySE);
+		for (int i = 0; i < 8; i++) delivery.PresentList.Add(PrefabProp("Present_0" + (i + 1)).gameObject);
+		keeper.DeliveryBox = delivery.gameObject;
+
+		// The pizza box opens to an open box with its slices.
+		Prop_PizzaBox_Open open = PrefabProp("PizzaBox_Open").gameObject.AddComponent<Prop_PizzaBox_Open>();
+		open.numberOfServings = 4;
+		open.mySpriteRenderer = open.GetComponent<SpriteRenderer>();
+		open.portionSprites = new[] { Art("PizzaBox_1"), Art("PizzaBox_2"), Art("PizzaBox_3"), Art("PizzaBox_4") };
+		Prop_Controller slice = Prop("PizzaSlice", open.transform, 0, 0, 1, "Food");
+		slice.isSliceOfPizza = true;
+		slice.transform.localPosition = new Vector3(0, 0, -1);
+		Prop_Food_PizzaSlice portion = slice.gameObject.AddComponent<Prop_Food_PizzaSlice>();
+		portion.PizzaBox = open.transform;
+		portion.myBoxCollider2D = slice.GetComponent<BoxCollider2D>();
+		slice.gameObject.AddComponent<Prop_Food>();
+		slice.mySpriteRenderer.enabled = false;
+		Prop_PizzaBox_Closed pizza = PrefabProp("PizzaBox", "PizzaBox").gameObject.AddComponent<Prop_PizzaBox_Closed>();
+		DeliveryParts(pizza.gameObject, out pizza.LargeCollider, out pizza.mySpriteRenderer, out pizza.myPE, out pizza.mySE);
+		pizza.openPizzaBox = open.gameObject;
+		keeper.pizzaBox = pizza.gameObject;
+
+		// The grocery bag spills its groceries.
+		Prop_GroceryBag bag = PrefabProp("GroceryBag", "GroceryBag").gameObject.AddComponent<Prop_GroceryBag>();
+		DeliveryParts(bag.gameObject, out bag.LargeCollider, out bag.mySpriteRenderer, out bag.myPE, out bag.mySE);
+		foreach (string grocery in new[] { "Milk", "Bread", "Carrot" }) bag.groceryList.Add(PrefabProp(grocery, "Food").gameObject);
+		keeper.groceryBag = bag.gameObject;
+	}
+
+	// A delivery arrives big (its large collider over the doorstep) with its wrapping hidden.
+	static void DeliveryParts(GameObject go, out BoxCollider2D large, out SpriteRenderer renderer, out ParticleSystem effect, out AudioSource sound)
+	{
+		large = Box(go, 2, 2);
+		renderer = go.GetComponent<SpriteRenderer>();
+		renderer.enabled = false;
+		effect = Particles(go);
+		sound = go.GetComponent<AudioSource>();
+	}
+
+	static partial void RewardsLevel(int level)
+	{
+		// The TV: tap it for the full-screen panel; its screen shows whether an ad is ready.
+		GameObject tv = Tappable("TV", null, level == 1 ? 58 : 44, 1, 2, 1.5f, t => t.triggerPanel = true);
+		MON_Ads ads = tv.AddComponent<MON_Ads>();
+		ads.adsAvailable = true;
+		ads.myAnimator = tv.AddComponent<Animator>();
+		ads.mySpriteRenderer = Renderer(tv, "TVOn");
+		ads.myPE = Particles(tv);
+		ads.mySE = tv.AddComponent<AudioSource>();
+		ads.offScreen = Art("TVOff");
+		ads.myCollider = tv.GetComponent<BoxCollider2D>();
+
+		if (level != 1) return;
+		// The front door: the delivery man opens it, leaves the package, and the reward meter comes back.
+		GameObject door = Obj("FrontDoor", null, 50, -2, -1);
+		ENV_FrontDoor front = door.AddComponent<ENV_FrontDoor>();
+		front.myAnimator = door.AddComponent<Animator>();
+		front.frontDoorAnimator = front.myAnimator;
+		front.myAnimator.AddEvent("OpenDoor", 1f, "ActivateDelivery");
+		front.myAnimator.AddEvent("OpenDoor", 3f, "CompleteDelivery");
+		front.mySpriteRenderer = Renderer(door, "FrontDoor");
+		front.postmanSprite = Art("Postman");
+		front.pizzaGuySprite = Art("PizzaGuy");
+		front.groceryGuySprite = Art("GroceryGuy");
+		front.DeliveryBoxPosition = new Vector3(50, FloorY(2), -12);
+	}
+}
