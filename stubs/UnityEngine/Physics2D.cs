@@ -14,18 +14,14 @@ namespace UnityEngine
 			get
 			{
 				Vector2 half = HalfSize();
-				Vector3 min = new Vector3(float.MaxValue, float.MaxValue), max = new Vector3(float.MinValue, float.MinValue);
-				foreach (Vector2 corner in new[] { new Vector2(-half.x, -half.y), new Vector2(half.x, -half.y), new Vector2(-half.x, half.y), new Vector2(half.x, half.y) })
-				{
-					Vector3 p = transform.TransformPoint(new Vector3(offset.x + corner.x, offset.y + corner.y, 0));
-					min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y));
-					max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y));
-				}
-				Vector3 center = transform.TransformPoint(new Vector3(offset.x, offset.y, 0));
-				Bounds b = new Bounds();
-				b.center = new Vector3((min.x + max.x) / 2, (min.y + max.y) / 2, center.z);
-				b.extents = new Vector3((max.x - min.x) / 2, (max.y - min.y) / 2, 0);
-				return b;
+				Vector3 p = transform.position, s = transform.lossyScale;
+				Quaternion r = transform.rotation;
+				Vector3 a = r * new Vector3(half.x * s.x, half.y * s.y, 0), b = r * new Vector3(half.x * s.x, -half.y * s.y, 0);
+				Vector3 c = r * new Vector3(offset.x * s.x, offset.y * s.y, 0);
+				Bounds box = new Bounds();
+				box.center = new Vector3(p.x + c.x, p.y + c.y, p.z);
+				box.extents = new Vector3(Math.Max(Math.Abs(a.x), Math.Abs(b.x)), Math.Max(Math.Abs(a.y), Math.Abs(b.y)), 0);
+				return box;
 			}
 		}
 
@@ -103,42 +99,86 @@ namespace UnityEngine
 			return best;
 		}
 
-		static bool Overlap(Bounds a, Bounds b)
+		static readonly Dictionary<Type, bool> listens = new Dictionary<Type, bool>();
+
+		// Whether any script on the object takes trigger messages (the others need no pairs).
+		static bool Listens(GameObject go)
 		{
-			return a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y;
+			foreach (Component c in go.components)
+			{
+				if (!(c is MonoBehaviour)) continue;
+				Type t = c.GetType();
+				bool result;
+				if (!listens.TryGetValue(t, out result))
+				{
+					result = Engine.FindMethod(t, "OnTriggerEnter2D") != null || Engine.FindMethod(t, "OnTriggerStay2D") != null || Engine.FindMethod(t, "OnTriggerExit2D") != null;
+					listens[t] = result;
+				}
+				if (result) return true;
+			}
+			return false;
+		}
+
+		static Rigidbody2D AttachedBody(Transform t)
+		{
+			for (; t != null; t = t.parent)
+				foreach (Component c in t.gameObject.components)
+					if (c is Rigidbody2D && !c.destroyed) return (Rigidbody2D)c;
+			return null;
 		}
 
 		internal static void Simulate(float dt)
 		{
+			List<Collider2D> colliders = new List<Collider2D>();
 			foreach (GameObject go in Engine.AllObjects)
 			{
 				if (!go.activeInHierarchy) continue;
 				foreach (Component c in go.components)
 				{
 					Rigidbody2D body = c as Rigidbody2D;
-					if (body == null || body.isKinematic || !body.simulated) continue;
-					body.velocity = body.velocity + gravity * (body.gravityScale * dt);
-					Vector3 p = body.transform.position;
-					body.transform.position = new Vector3(p.x + body.velocity.x * dt, p.y + body.velocity.y * dt, p.z);
+					if (body != null && !body.isKinematic && body.simulated)
+					{
+						body.velocity = body.velocity + gravity * (body.gravityScale * dt);
+						Vector3 p = body.transform.position;
+						body.transform.position = new Vector3(p.x + body.velocity.x * dt, p.y + body.velocity.y * dt, p.z);
+					}
+					Collider2D col = c as Collider2D;
+					if (col != null && col.enabled && !col.destroyed && !col.Flat) colliders.Add(col);
 				}
 			}
 
-			List<Collider2D> colliders = LiveColliders();
-			Bounds[] boxes = new Bounds[colliders.Count];
-			Rigidbody2D[] bodies = new Rigidbody2D[colliders.Count];
-			for (int i = 0; i < colliders.Count; i++) { boxes[i] = colliders[i].bounds; bodies[i] = colliders[i].GetComponentInParent<Rigidbody2D>(); }
+			int n = colliders.Count;
+			float[] minX = new float[n], maxX = new float[n], minY = new float[n], maxY = new float[n];
+			bool[] listening = new bool[n];
+			Rigidbody2D[] bodies = new Rigidbody2D[n];
+			for (int i = 0; i < n; i++)
+			{
+				Bounds b = colliders[i].bounds;
+				minX[i] = b.center.x - b.extents.x; maxX[i] = b.center.x + b.extents.x;
+				minY[i] = b.center.y - b.extents.y; maxY[i] = b.center.y + b.extents.y;
+				listening[i] = Listens(colliders[i].gameObject);
+				bodies[i] = AttachedBody(colliders[i].transform);
+			}
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
 			List<(Collider2D, Collider2D)> entered = new List<(Collider2D, Collider2D)>(), stayed = new List<(Collider2D, Collider2D)>();
-			for (int i = 0; i < colliders.Count; i++)
-				for (int j = i + 1; j < colliders.Count; j++)
+			// Sweep along x: only boxes whose x ranges meet are compared.
+			int[] order = new int[n];
+			for (int i = 0; i < n; i++) order[i] = i;
+			Array.Sort(order, (x, y) => minX[x].CompareTo(minX[y]));
+			for (int oi = 0; oi < n; oi++)
+				for (int oj = oi + 1; oj < n && minX[order[oj]] < maxX[order[oi]]; oj++)
 				{
+					int i = Math.Min(order[oi], order[oj]), j = Math.Max(order[oi], order[oj]);
+					if (!listening[i] && !listening[j]) continue;
+					if (!(minY[i] < maxY[j] && minY[j] < maxY[i])) continue;
 					// Colliders of one body (or one object) never touch each other.
-					if (colliders[i].gameObject == colliders[j].gameObject || (bodies[i] != null && bodies[i] == bodies[j])) continue;
-					if (!Overlap(boxes[i], boxes[j])) continue;
+					if (ReferenceEquals(colliders[i].gameObject, colliders[j].gameObject) || (bodies[i] != null && ReferenceEquals(bodies[i], bodies[j]))) continue;
 					var pair = (colliders[i], colliders[j]);
 					now.Add(pair);
 					if (touching.Contains(pair)) stayed.Add(pair); else entered.Add(pair);
 				}
+			entered.Sort(ByOrder);
+			stayed.Sort(ByOrder);
 			List<(Collider2D, Collider2D)> exited = new List<(Collider2D, Collider2D)>();
 			foreach (var pair in touching) if (!now.Contains(pair)) exited.Add(pair);
 			touching = now;
@@ -146,6 +186,12 @@ namespace UnityEngine
 			foreach (var pair in exited) Send(pair, "OnTriggerExit2D");
 			foreach (var pair in entered) Send(pair, "OnTriggerEnter2D");
 			foreach (var pair in stayed) Send(pair, "OnTriggerStay2D");
+		}
+
+		static int ByOrder((Collider2D, Collider2D) x, (Collider2D, Collider2D) y)
+		{
+			int c = x.Item1.gameObject.order.CompareTo(y.Item1.gameObject.order);
+			return c != 0 ? c : x.Item2.gameObject.order.CompareTo(y.Item2.gameObject.order);
 		}
 
 		static void Send((Collider2D, Collider2D) pair, string message)
