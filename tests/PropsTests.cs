@@ -50,6 +50,7 @@ public class PropsTests
 		Assert.Equal(arm.transform, Session.Find("Ball").transform.parent);
 		Assert.True(arm.currentlyHoldingProp && arm.armIsBent && doll.holdingPropInLeftPaw);
 		Assert.Equal("BentArmFur", arm.mySpriteRenderer.sprite.name);
+		Assert.Equal("Outfit0_BentSleeve", arm.mySleeve.mySpriteRenderer.sprite.name);
 		Assert.Equal("Characters", Session.Get<Prop_Controller>("Ball").mySortingGroup.sortingLayerName);
 
 		Session.Continue("drag Book Doll_01/Rig/LeftArm\nwait 0.2");
