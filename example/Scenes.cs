@@ -362,7 +362,7 @@ public static partial class Scenes
 		GameObject root = Obj("Doll_0" + id, null, x, y, -12);
 		root.tag = "Doll";
 		root.layer = 12;
-		Box(root, 1, 2);
+		Box(root, 1, 1.6f, 0, 0.2f);
 		root.AddComponent<Rigidbody2D>().isKinematic = true;
 		root.AddComponent<SortingGroup>().sortingLayerName = "Floor02";
 		Doll_Controller doll = root.AddComponent<Doll_Controller>();
@@ -497,7 +497,7 @@ public static partial class Scenes
 		{
 			GameObject strip = Obj("Floor_0" + floor, null, 30, FloorLine(floor), 0);
 			strip.layer = 10;
-			Box(strip, 120, 1);
+			Box(strip, 120, 0.8f);
 			strip.AddComponent<ENV_FloorCollider>().floorColliderLevel = floor;
 		}
 
