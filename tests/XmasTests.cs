@@ -1,0 +1,163 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class XmasTests
+{
+	const string House = "click MapButton_House\nwait 0.5\n";
+
+	static string Repeat(string command, int times) { return string.Concat(Enumerable.Repeat(command + "\n", times)); }
+
+	// The present lying where a box was unwrapped.
+	static string GiftOn(string box)
+	{
+		GameObject slot = Session.Find(box);
+		return Object.FindObjectsOfType(typeof(Prop_Controller)).Cast<Prop_Controller>().First(p => p.presentSlot == slot).name;
+	}
+
+	[Fact]
+	public void J29_ButtonsRevealGiftBoxesThatUnwrapToPresents()
+	{
+		Session.Start(House + "click XMAS_PresentButton_Free\nwait 2.1");
+		XMAS_Controller gifts = Session.Get<XMAS_Controller>("XMAS_Controller");
+		Assert.True(Session.Get<SpriteRenderer>("XMAS_Present_01").enabled);
+		Assert.False(Session.Get<SpriteRenderer>("XMAS_Present_02").enabled);
+		Assert.True(Session.Find("XMAS_PresentButton_Free/UnclickedButton").activeSelf);
+
+		// Three boxes for a finished ad, none for a skipped one; the last ad finds only one box left.
+		Session.Continue("click XMAS_PresentButton_AdView\nads skip\nclick XMAS_PresentButton_AdView");
+		Assert.Equal(4, gifts.boxCounter);
+		Session.Continue("ads finish\nclick XMAS_PresentButton_AdView\nwait 0.1");
+		Assert.True(gifts.allBoxesUsed);
+		Assert.Equal(5, gifts.boxCounter);
+		Assert.All(gifts.BoxList, box => Assert.True(box.GetComponent<BoxCollider2D>().enabled));
+		Assert.Contains("Hide", Session.Get<Animator>("XMAS_PresentButton_Free").triggers);
+		Assert.Contains("Hide", Session.Get<Animator>("XMAS_PresentButton_AdView").triggers);
+
+		HashSet<string> presents = new HashSet<string>();
+		for (int i = 1; i <= 5; i++)
+		{
+			Session.Continue("tap XMAS_Present_0" + i);
+			presents.Add(GiftOn("XMAS_Present_0" + i));
+		}
+		Assert.False(Session.Get<BoxCollider2D>("XMAS_Present_01").enabled);
+
+		// Taking a present frees its box; the buttons come back and the box fills again.
+		Session.Continue("drag " + GiftOn("XMAS_Present_01") + " -6,0\nwait 0.5");
+		Assert.False(gifts.allBoxesUsed);
+		Assert.True(gifts.BoxList[0].GetComponent<XMAS_Present>().isAvailable);
+		Assert.Contains("Reveal", Session.Get<Animator>("XMAS_PresentButton_Free").triggers);
+		Assert.Contains("Reveal", Session.Get<Animator>("XMAS_PresentButton_AdView").triggers);
+		Session.Continue("click XMAS_PresentButton_AdView\ntap XMAS_Present_01");
+		presents.Add(GiftOn("XMAS_Present_01"));
+		Assert.Equal(6, presents.Count); // never one of the last five
+	}
+
+	[Fact]
+	public void J30_EachAdAtTheTreeLightsThePortrait()
+	{
+		string output = Session.Start(House + Repeat("tap XMAS_TreeButton", 7) + "ads fail\ntap XMAS_TreeButton");
+		XMAS_Portrait portrait = Session.Get<XMAS_Portrait>("XMAS_Portrait");
+		Assert.Contains("Ad_Fail_XmasButton", output);
+		Assert.True(portrait.Light07.enabled);
+		Assert.False(portrait.Light08.enabled);
+
+		Session.Continue("ads finish\ntap XMAS_TreeButton");
+		Assert.True(portrait.Light08.enabled);
+		Assert.Equal("ElfPortrait", portrait.myPortraitSpriteRenderer.sprite.name);
+		Assert.Equal(new Vector3(9.5f, -4.1f, -22), Session.Find("Santa").transform.position);
+		Session.Continue("wait 2.1\n" + Repeat("tap XMAS_TreeButton", 7));
+		Assert.False(portrait.Light08.enabled);
+		Assert.True(portrait.Light07.enabled);
+
+		Session.Continue("tap XMAS_TreeButton");
+		Assert.Equal(new Vector3(9.5f, -4.1f, -22), Session.Find("Elf").transform.position);
+		Assert.False(Session.Find("XMAS_Portrait/Lights").activeSelf);
+	}
+
+	[Fact]
+	public void J31_DinnerIsServedUncoveredAndTakenToAPlate()
+	{
+		Session.Start(House + "click ServeDinnerButton");
+		string[] firstGroup = { "Cover_Fish", "Cover_Greens", "Cover_Cake" };
+		Assert.All(firstGroup, cover => Assert.True(Session.Get<BoxCollider2D>(cover).enabled));
+		Assert.False(Session.Get<SpriteRenderer>("Cover_Turkey").enabled);
+		Session.Continue(Repeat("click ServeDinnerButton", 2));
+		Assert.True(Session.Get<SpriteRenderer>("Cover_Turkey").enabled);
+		Assert.True(Session.Get<SpriteRenderer>("Cover_Pudding").enabled);
+		Assert.Equal(1, Session.Get<XMAS_DinnerController>("XMAS_DinnerController").nextGroup);
+
+		Session.Continue("tap Cover_Fish");
+		Assert.False(Session.Get<SpriteRenderer>("Cover_Fish").enabled);
+		XMAS_Dinner_Dish dish = Session.Get<XMAS_Dinner_Dish>("Dish_Fish(Clone)");
+		Assert.True(dish.PortionCollider2d.enabled);
+
+		// Four portions: three fill the plate, the last one falls beside it and the dish is gone.
+		Session.Continue("drag Dish_Fish_Portion XMAS_Plate");
+		Assert.Equal("Dish_Fish_3", dish.mySpriteRenderer.sprite.name);
+		Session.Continue("drag Dish_Fish_Portion(Clone) XMAS_Plate\ndrag Dish_Fish_Portion(Clone)(Clone) XMAS_Plate\n"
+			+ "drag Dish_Fish_Portion(Clone)(Clone)(Clone) XMAS_Plate\nwait 1");
+		XMAS_Plate plate = Session.Get<XMAS_Plate>("XMAS_Plate");
+		Assert.True(plate.plateIsFull);
+		Assert.Equal(plate.transform, Session.Find("Dish_Fish_Portion(Clone)(Clone)").transform.parent);
+		Assert.Equal("PROPS", Session.Find("Dish_Fish_Portion(Clone)(Clone)(Clone)").transform.parent.name);
+		Assert.False(dish.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void J32_TheOvenCooksDishesAndItsAdServesPies()
+	{
+		string[] foods = { "Turkey", "Fish", "Ham", "Potatoes", "Carrots", "Greens", "Sauce", "Cake", "Pudding" };
+		Session.Start(House + "click XMAS_OvenButton_Free\nwait 1.1");
+		XMAS_Oven oven = Session.Get<XMAS_Oven>("XMAS_Oven");
+		XMAS_Dinner_Dish dish = Session.Get<XMAS_Dinner_Dish>("OvenDish_Turkey(Clone)");
+		Assert.Equal("OvenOpen", oven.mySpriteRenderer.sprite.name);
+		Assert.True(dish.inOven);
+		Assert.False(Session.Find("XMAS_OvenButton_Free/UnclickedButton").activeSelf);
+
+		Session.Continue("drag OvenDish_Turkey(Clone) -8,0\nwait 1");
+		Assert.Equal("OvenClosed", oven.mySpriteRenderer.sprite.name);
+		Assert.True(Session.Find("XMAS_OvenButton_Free/UnclickedButton").activeSelf);
+		Assert.True(dish.PortionCollider2d.enabled);
+		Assert.Equal(FloorLine(4) + 0.4f, dish.transform.position.y, 3);
+
+		// Nine dishes in turn, then the first again.
+		for (int i = 1; i < 9; i++)
+			Session.Continue("click XMAS_OvenButton_Free\nwait 1.1\ndrag OvenDish_" + foods[i] + "(Clone) -8,0");
+		Session.Continue("click XMAS_OvenButton_Free\nwait 1.1");
+		Assert.Equal("OvenDish_Turkey(Clone)", oven.nextDish.name);
+		Assert.True(oven.nextDish.GetComponent<XMAS_Dinner_Dish>().inOven);
+
+		Session.Continue(Repeat("click XMAS_OvenButton_AdView", 2) + "wait 1");
+		Assert.Equal("PROPS", Session.Find("Pie_01(Clone)").transform.parent.name);
+		Assert.True(Session.Find("Pie_02(Clone)").GetComponent<XMAS_Dinner_Dish>().PortionCollider2d.enabled);
+		Assert.Equal(2, Session.Get<UI_Star_Meter>("StarMeter").meterCount);
+	}
+
+	static float FloorLine(int floor) { return -7f + floor; }
+
+	[Fact]
+	public void J33_TheChristmasTVShowsAndPlaysAnAd()
+	{
+		string output = Session.Start(House + "tap XMAS_TV");
+		Assert.Equal("XmasTVOn", Session.Get<SpriteRenderer>("XMAS_TV").sprite.name);
+		Assert.Contains("Analytics: Ad_Complete_TV", output);
+
+		output = Session.Continue("ads none\nwait 0.1\ntap XMAS_TV");
+		Assert.Equal("XmasTVOff", Session.Get<SpriteRenderer>("XMAS_TV").sprite.name);
+		Assert.DoesNotContain("Ad_Start_TV", output);
+	}
+
+	[Fact]
+	public void NoAdReady_HidesTheAdButtonsAndGivesNothing()
+	{
+		string output = Session.Start(House + "ads none\nwait 0.1\nclick XMAS_PresentButton_AdView\ntap XMAS_TreeButton\nclick XMAS_OvenButton_AdView");
+		Assert.True(Session.Get<XMAS_PresentButton_AdView>("XMAS_PresentButton_AdView").buttonIsHidden);
+		Assert.Equal(0, Session.Get<XMAS_Controller>("XMAS_Controller").boxCounter);
+		Assert.False(Session.Get<SpriteRenderer>("XMAS_TreeButton").enabled);
+		Assert.Equal(0, Session.Get<XMAS_TreeButton>("XMAS_TreeButton").AdsWatched);
+		Assert.Contains("error: 'XMAS_OvenButton_AdView' is not interactable", output);
+		Assert.DoesNotContain("Ad shown", output);
+	}
+}
