@@ -1,4 +1,4 @@
-// Christmas (J29-J33), on level 1 at x -14..0: the gift boxes under the tree and their two buttons,
+// Christmas (J29-J33), on level 1 at x -9..0 (where the camera pans to): the gift boxes under the tree and their two buttons,
 // the tree's ad button and the portrait, the Christmas dinner with its plate, the oven with its two
 // buttons and the pies, and the Christmas TV.
 using System.Collections.Generic;
@@ -64,7 +64,7 @@ public static partial class Scenes
 		gifts.PresentList = xmasGifts;
 		for (int i = 1; i <= 5; i++)
 		{
-			GameObject box = Tappable("XMAS_Present_0" + i, null, -14 + 1.2f * i, FloorY(2), 1, 1, t => t.triggerXmasPresent = true);
+			GameObject box = Tappable("XMAS_Present_0" + i, null, -9.6f + 1.2f * i, FloorY(2), 1, 1, t => t.triggerXmasPresent = true);
 			XMAS_Present present = box.AddComponent<XMAS_Present>();
 			present.isAvailable = true;
 			present.myXMASController = gifts;
@@ -96,7 +96,7 @@ public static partial class Scenes
 		gifts.AdButton = giftAdView;
 
 		// The portrait: eight lights, one per ad watched at the tree button; Santa and the elf wait off stage.
-		GameObject frame = Obj("XMAS_Portrait", null, -12, 3, -1);
+		GameObject frame = Obj("XMAS_Portrait", null, -7, 4, -1);
 		XMAS_Portrait portrait = frame.AddComponent<XMAS_Portrait>();
 		portrait.myPortraitSpriteRenderer = Renderer(frame, "SantaPortrait");
 		portrait.ElfPortriat = Art("ElfPortrait");
@@ -109,13 +109,13 @@ public static partial class Scenes
 		}
 		portrait.Light01 = lights[0]; portrait.Light02 = lights[1]; portrait.Light03 = lights[2]; portrait.Light04 = lights[3];
 		portrait.Light05 = lights[4]; portrait.Light06 = lights[5]; portrait.Light07 = lights[6]; portrait.Light08 = lights[7];
-		portrait.Santa = Obj("Santa", null, -12, 10, -22);
+		portrait.Santa = Obj("Santa", null, -7, 10, -22);
 		Renderer(portrait.Santa, "Santa");
 		portrait.SantaParticleSystem = Particles(portrait.Santa);
-		portrait.Elf = Obj("Elf", null, -10, 10, -22);
+		portrait.Elf = Obj("Elf", null, -5, 10, -22);
 		Renderer(portrait.Elf, "Elf");
 		portrait.ElfParticleSystem = Particles(portrait.Elf);
-		GameObject tree = Tappable("XMAS_TreeButton", null, -9, 1, 1, 1, t => t.triggerXmasTreeAd = true);
+		GameObject tree = Tappable("XMAS_TreeButton", null, -8.5f, 1.5f, 1, 1, t => t.triggerXmasTreeAd = true);
 		XMAS_TreeButton treeButton = tree.AddComponent<XMAS_TreeButton>();
 		treeButton.mySpriteRenderer = Renderer(tree, "TreeAdButton");
 		treeButton.MyPortrait = portrait;
@@ -125,7 +125,7 @@ public static partial class Scenes
 		XMAS_Dinner_CoveredDish[] covers = new XMAS_Dinner_CoveredDish[9];
 		for (int i = 0; i < 9; i++)
 		{
-			GameObject go = Tappable("Cover_" + xmasFoods[i], null, -13.5f + 1.2f * i, -1, 1, 1, t => t.triggerXmasServingDish = true);
+			GameObject go = Tappable("Cover_" + xmasFoods[i], null, -8.8f + i, -1, 0.9f, 0.9f, t => t.triggerXmasServingDish = true);
 			XMAS_Dinner_CoveredDish cover = go.AddComponent<XMAS_Dinner_CoveredDish>();
 			cover.myXMASDinnerController = dinner;
 			cover.mySpriteRenderer = Renderer(go, "DishCover");
@@ -142,10 +142,10 @@ public static partial class Scenes
 		dinner.Turkey = covers[0]; dinner.Fish = covers[1]; dinner.Ham = covers[2]; dinner.Potatoes = covers[3]; dinner.Carrots = covers[4];
 		dinner.Greens = covers[5]; dinner.Sauce = covers[6]; dinner.Cake = covers[7]; dinner.Pudding = covers[8];
 		UIButton("ServeDinnerButton", null, () => dinner.ServeDinner());
-		Prop("XMAS_Plate", null, -1, FloorY(2), 1, "Plate").gameObject.AddComponent<XMAS_Plate>();
+		Prop("XMAS_Plate", null, -1.5f, FloorY(2), 1, "Plate").gameObject.AddComponent<XMAS_Plate>();
 
 		// The oven: its timer cooks the next dish; its ad button serves the next pie and a star.
-		GameObject ovenGo = Obj("XMAS_Oven", null, -5, -1.5f, -12);
+		GameObject ovenGo = Obj("XMAS_Oven", null, -5, 2, -12);
 		XMAS_Oven oven = ovenGo.AddComponent<XMAS_Oven>();
 		oven.mySpriteRenderer = Renderer(ovenGo, "OvenClosed");
 		oven.closedDoor = Art("OvenClosed");
@@ -160,7 +160,7 @@ public static partial class Scenes
 		ovenTimer.myXMASOven = oven;
 		ovenTimer.speed = 100;
 		oven.TimerButton = ovenTimer;
-		VILL_PieController pies = Obj("PieController", null, -3, FloorY(2), -12).AddComponent<VILL_PieController>();
+		VILL_PieController pies = Obj("PieController", null, -3, FloorY(1), -11).AddComponent<VILL_PieController>();
 		pies.Pies = xmasPies;
 		pies.PiePosition = pies.transform.position;
 		pies.myPE = Particles(pies.gameObject);
@@ -175,7 +175,7 @@ public static partial class Scenes
 		ovenAdView.myAudioSource = ovenAd.gameObject.AddComponent<AudioSource>();
 
 		// The Christmas TV: its screen shows whether an ad is ready; a tap plays it.
-		GameObject tv = Tappable("XMAS_TV", null, -3, 2, 2, 1.5f, t => t.triggerAd = true);
+		GameObject tv = Tappable("XMAS_TV", null, -2, 4, 2, 1.5f, t => t.triggerAd = true);
 		XMAS_TV xmasTv = tv.AddComponent<XMAS_TV>();
 		xmasTv.mySpriteRenderer = Renderer(tv, "XmasTVOn");
 		xmasTv.tvOn = Art("XmasTVOn");
