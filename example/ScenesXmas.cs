@@ -1,5 +1,5 @@
 // Christmas (J29-J33), on level 1 at x -9..0 (where the camera pans to): the gift boxes under the tree and their two buttons,
-// the tree's ad button and the portrait, the Christmas dinner with its plate, the oven with its two
+// the tree's ad button and the portrait, the Christmas dinner and its plate, the oven with its two
 // buttons and the pies, and the Christmas TV.
 using System.Collections.Generic;
 using UnityEngine;
@@ -10,7 +10,7 @@ public static partial class Scenes
 	static readonly string[] xmasFoods = { "Turkey", "Fish", "Ham", "Potatoes", "Carrots", "Greens", "Sauce", "Cake", "Pudding" };
 	static List<GameObject> xmasGifts, xmasTableDishes, xmasOvenDishes, xmasPies;
 
-	// The prefabs: presents, dishes for the table and the oven, pies.
+	// The prefabs (presents, dishes for the table and the oven, pies) and the plate.
 	static partial void XmasHouse(Transform props)
 	{
 		xmasGifts = new List<GameObject>();
@@ -24,6 +24,9 @@ public static partial class Scenes
 		}
 		xmasPies = new List<GameObject>();
 		for (int i = 1; i <= 6; i++) xmasPies.Add(DinnerDish("Pie_0" + i, XMAS_Dinner_Dish.sourceOfFood.table));
+
+		// The plate the food goes onto: a house prop, so the food on it is kept across levels.
+		HouseProp("XMAS_Plate", -1.5f, FloorY(2), 1, "Plate").gameObject.AddComponent<XMAS_Plate>();
 	}
 
 	// A dish prop (picked up while in the oven) holding its portion: a food prop hidden on the dish
@@ -142,7 +145,6 @@ public static partial class Scenes
 		dinner.Turkey = covers[0]; dinner.Fish = covers[1]; dinner.Ham = covers[2]; dinner.Potatoes = covers[3]; dinner.Carrots = covers[4];
 		dinner.Greens = covers[5]; dinner.Sauce = covers[6]; dinner.Cake = covers[7]; dinner.Pudding = covers[8];
 		UIButton("ServeDinnerButton", null, () => dinner.ServeDinner());
-		Prop("XMAS_Plate", null, -1.5f, FloorY(2), 1, "Plate").gameObject.AddComponent<XMAS_Plate>();
 
 		// The oven: its timer cooks the next dish; its ad button serves the next pie and a star.
 		GameObject ovenGo = Obj("XMAS_Oven", null, -5, 2, -12);
