@@ -1,7 +1,6 @@
 // Rooms (J23-J25) and the rest (J34, J35): things to tap, the kitchen, the washing machine, a
 // frying pan and two costumes to wash, particle effects and the objects only a scene calls.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,6 +15,9 @@ public static partial class Scenes
 		Prop_FryingPan fryingPan = panGo.AddComponent<Prop_FryingPan>();
 		fryingPan.myParticleSystem = Particles(panGo);
 		fryingPan.mySortingGroup = pan.mySortingGroup;
+
+		// The toilet paper pool's six sheets (J35), props waiting to be dispensed on level 1.
+		for (int i = 0; i < 6; i++) Prop("PoolSheet_0" + (i + 1), props, 73, 0, 1, "ToiletPaper").gameObject.SetActive(false);
 
 		// Two costumes to wash, crumpled: each folds back when washed.
 		for (int i = 0; i < 2; i++)
@@ -177,11 +179,7 @@ public static partial class Scenes
 		Obj("FallingStar", null, 73, 5, -1).AddComponent<ECON_Star>().nextStar = PERSISTENCE.instance.myStarMeter.Star01;
 		TEMP_ToiletPaperPool pool = Obj("ToiletPaperPool", null, 73, 0, -1).AddComponent<TEMP_ToiletPaperPool>();
 		GameObject[] sheets = new GameObject[6];
-		for (int i = 0; i < 6; i++)
-		{
-			sheets[i] = Prop("PoolSheet_0" + (i + 1), null, 73, 0, 1, "ToiletPaper").gameObject;
-			sheets[i].SetActive(false);
-		}
+		for (int i = 0; i < 6; i++) sheets[i] = House.transform.Find("PoolSheet_0" + (i + 1)).gameObject;
 		pool.Sheet01 = sheets[0]; pool.Sheet02 = sheets[1]; pool.Sheet03 = sheets[2];
 		pool.Sheet04 = sheets[3]; pool.Sheet05 = sheets[4]; pool.Sheet06 = sheets[5];
 	}

@@ -114,5 +114,12 @@ public class GettingAroundTests
 		Assert.True(pool.Sheet06.activeSelf);
 		Assert.False(pool.Sheet05.activeSelf);
 		Assert.Equal((Vector2)pool.transform.position, (Vector2)pool.Sheet06.transform.position);
+		// The last sheet alone is let fall: it lands on the floor below.
+		for (int i = 0; i < 5; i++) pool.DispenseSheet();
+		Session.Continue("wait 2");
+		Assert.Equal(0, pool.leftInPool);
+		Assert.Equal(pool.transform.position.y, pool.Sheet02.transform.position.y);
+		Assert.True(pool.Sheet01.transform.position.y < pool.transform.position.y);
+		Assert.True(pool.Sheet01.GetComponent<Rigidbody2D>().isKinematic);
 	}
 }
