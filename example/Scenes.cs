@@ -497,7 +497,7 @@ public static partial class Scenes
 		{
 			GameObject strip = Obj("Floor_0" + floor, null, 30, FloorLine(floor), 0);
 			strip.layer = 10;
-			Box(strip, 120, 1);
+			Box(strip, 120, 0.8f);
 			strip.AddComponent<ENV_FloorCollider>().floorColliderLevel = floor;
 		}
 

@@ -131,7 +131,7 @@ public class Doll_Controller : MonoBehaviour
     {
         isSelected = false;
 
-        if (overCharacterDrawer && myCDSlot != null)
+        if (overCharacterDrawer)
         {
             PutDollInCD();
         }
@@ -240,11 +240,7 @@ public class Doll_Controller : MonoBehaviour
 
     void LeaveBed()
     {
-        //the bed object may have gone with its level: PERSISTENCE still knows it
-        if (myBed == null)
-        {
-            myBed = FindMyBed();
-        }
+        //the bed may have gone with its level (picked from the drawer on the other level): clear it in PERSISTENCE
         if (myBed != null)
         {
             myBed.DisconnectDollFromBed();
@@ -367,7 +363,6 @@ public class Doll_Controller : MonoBehaviour
         isWaitingInCD = false;
 
         transform.parent = null;
-        transform.localScale = new Vector3(1f, 1f, 1f);
     }
 
     //called by PERSIST_Doll_0N when the loaded level isn't the doll's: the doll waits in its drawer slot
@@ -375,11 +370,6 @@ public class Doll_Controller : MonoBehaviour
     {
         if (isInCD) //already in its slot
         {
-            return;
-        }
-        if (myCDSlot == null)
-        {
-            Debug.Log("Problem inside Doll_Controller > DollInCDOnSceneChange");
             return;
         }
 
@@ -447,14 +437,6 @@ public class Doll_Controller : MonoBehaviour
         if (otherCollider.GetComponent<ENV_Seat>())
         {
             seatUnderDoll = otherCollider.GetComponent<ENV_Seat>();
-
-            //seated doll back on its level: the seat was made anew with the level
-            if (OnChair && !isSelected && !isWaitingInCD && mySeat == null && !seatUnderDoll.isOccupied)
-            {
-                mySeat = seatUnderDoll;
-                mySeat.isOccupied = true;
-                mySeat.dollInChair = gameObject;
-            }
         }
         else if (otherCollider.GetComponent<ENV_Bed>())
         {

@@ -54,7 +54,7 @@ public class Shop_Trolley : MonoBehaviour {
 
         if (GetComponentInParent<Prop_Controller>().isSelected)
         {
-            if (otherCollider.tag == "DollBody" && transform.parent.parent == null)
+            if (otherCollider.tag == "DollBody" && transform.parent.parent == GetComponentInParent<Prop_Controller>().Props)
             {
                 touchingADoll = true;
 
@@ -69,7 +69,7 @@ public class Shop_Trolley : MonoBehaviour {
     void OnTriggerExit2D(Collider2D otherCollider)
     {
 
-        if (transform.parent.parent == null)
+        if (transform.parent.parent == GetComponentInParent<Prop_Controller>().Props)
         {
             if (otherCollider.tag == "DollBody" && colliderOnDoll && (otherCollider.gameObject == colliderOnDoll.gameObject))
             {
