@@ -96,11 +96,29 @@ public class Host
 			if (float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
 				&& float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y)) return new Vector3(x, y, 0);
 		}
-		return TouchPoint(Find(target));
+		return Middle(Find(target));
 	}
 
-	// Where a finger touches an object: the middle of its first enabled collider.
+	// Where a finger touches an object: the middle of its first enabled collider, or else the
+	// first point of it that a touch reaches (another object may stand in front of the middle).
 	static Vector3 TouchPoint(GameObject go)
+	{
+		foreach (Collider2D c in go.GetComponents<Collider2D>())
+		{
+			if (!c.enabled) continue;
+			Bounds b = c.bounds;
+			for (int i = 0; i < 25; i++)
+			{
+				Vector3 p = new Vector3(b.center.x + b.extents.x * 0.8f * ((i % 5) - 2) / 2f * (i == 0 ? 0 : 1),
+					b.center.y + b.extents.y * 0.8f * ((i / 5) - 2) / 2f * (i == 0 ? 0 : 1), 0);
+				if (Physics2D.Raycast(p, Vector2.zero).collider == c) return p;
+			}
+			return b.center;
+		}
+		return go.transform.position;
+	}
+
+	static Vector3 Middle(GameObject go)
 	{
 		foreach (Collider2D c in go.GetComponents<Collider2D>())
 			if (c.enabled) return c.bounds.center;

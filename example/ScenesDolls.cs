@@ -22,7 +22,7 @@ public static partial class Scenes
 		push.heldHandleBarSprite = Art("HandleBarHeld");
 		push.unheldHandleBarSprite = Art("HandleBar");
 		push.pushedPosition = new Vector3(-1.1f, -0.5f, -1);
-		HouseProp("Teddy", 20, FloorY(4), 1, "Untagged", 4);
+		HouseProp("Rattle", 20, FloorY(4), 1, "Untagged", 4);
 
 		// A hat and glasses on level 2, to wear to bed.
 		HouseProp("Hat_Bed", 34, FloorY(3), 2, "Hat", 3).gameObject.AddComponent<Prop_Hat>();
