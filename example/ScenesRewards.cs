@@ -4,6 +4,17 @@ using UnityEngine;
 
 public static partial class Scenes
 {
+	static partial void RewardsHud(Transform hud)
+	{
+		// The reward meter's "show" and "hide" clips slide it into view and out of it; hidden, its button is out of reach.
+		UI_Reward_Meter meter = hud.GetComponent<PERSISTENCE>().myRewardMeter;
+		RewardMeterClips clips = meter.gameObject.AddComponent<RewardMeterClips>();
+		clips.button = meter.myButton.gameObject;
+		clips.button.SetActive(false);
+		meter.myRewardMeterAnimator.AddEvent("show", 0, "Show");
+		meter.myRewardMeterAnimator.AddEvent("hide", 0, "Hide");
+	}
+
 	static partial void RewardsHouse(Transform props)
 	{
 		PERSIST_PROPS keeper = House;
@@ -11,6 +22,7 @@ public static partial class Scenes
 		// The delivery box opens to one of its presents.
 		Prop_DeliveryBox delivery = PrefabProp("DeliveryBox", "DeliveryBox").gameObject.AddComponent<Prop_DeliveryBox>();
 		DeliveryParts(delivery.gameObject, out delivery.LargeCollider, out delivery.mySpriteRenderer, out delivery.myPE, out delivery.mySE);
+		delivery.propsParent = props;
 		for (int i = 0; i < 8; i++) delivery.PresentList.Add(PrefabProp("Present_0" + (i + 1)).gameObject);
 		keeper.DeliveryBox = delivery.gameObject;
 
@@ -18,6 +30,10 @@ public static partial class Scenes
 		Prop_PizzaBox_Open open = PrefabProp("PizzaBox_Open").gameObject.AddComponent<Prop_PizzaBox_Open>();
 		open.numberOfServings = 4;
 		open.mySpriteRenderer = open.GetComponent<SpriteRenderer>();
+		// The box is picked by its front edge: the slices, cloned to its middle, are picked above it.
+		BoxCollider2D edge = open.GetComponent<BoxCollider2D>();
+		edge.size = new Vector2(2, 0.4f);
+		edge.offset = new Vector2(0, -0.75f);
 		open.portionSprites = new[] { Art("PizzaBox_1"), Art("PizzaBox_2"), Art("PizzaBox_3"), Art("PizzaBox_4") };
 		Prop_Controller slice = Prop("PizzaSlice", open.transform, 0, 0, 1, "Food");
 		slice.isSliceOfPizza = true;
@@ -25,7 +41,7 @@ public static partial class Scenes
 		Prop_Food_PizzaSlice portion = slice.gameObject.AddComponent<Prop_Food_PizzaSlice>();
 		portion.PizzaBox = open.transform;
 		portion.myBoxCollider2D = slice.GetComponent<BoxCollider2D>();
-		slice.gameObject.AddComponent<Prop_Food>();
+		RewardsFood(slice);
 		slice.mySpriteRenderer.enabled = false;
 		Prop_PizzaBox_Closed pizza = PrefabProp("PizzaBox", "PizzaBox").gameObject.AddComponent<Prop_PizzaBox_Closed>();
 		DeliveryParts(pizza.gameObject, out pizza.LargeCollider, out pizza.mySpriteRenderer, out pizza.myPE, out pizza.mySE);
@@ -35,8 +51,15 @@ public static partial class Scenes
 		// The grocery bag spills its groceries.
 		Prop_GroceryBag bag = PrefabProp("GroceryBag", "GroceryBag").gameObject.AddComponent<Prop_GroceryBag>();
 		DeliveryParts(bag.gameObject, out bag.LargeCollider, out bag.mySpriteRenderer, out bag.myPE, out bag.mySE);
-		foreach (string grocery in new[] { "Milk", "Bread", "Carrot" }) bag.groceryList.Add(PrefabProp(grocery, "Food").gameObject);
+		foreach (string grocery in new[] { "Milk", "Bread", "Carrot" }) bag.groceryList.Add(RewardsFood(PrefabProp(grocery, "Food")));
 		keeper.groceryBag = bag.gameObject;
+	}
+
+	// Food as Prop_Food reads it: two levels below its prop (the prop it hides once eaten).
+	static GameObject RewardsFood(Prop_Controller prop)
+	{
+		Obj("Bite", Obj("Food", prop.transform, 0, 0, 0).transform, 0, 0, 0).AddComponent<Prop_Food>();
+		return prop.gameObject;
 	}
 
 	// A delivery arrives big (its large collider over the doorstep) with its wrapping hidden.
@@ -76,4 +99,13 @@ public static partial class Scenes
 		front.groceryGuySprite = Art("GroceryGuy");
 		front.DeliveryBoxPosition = new Vector3(50, FloorY(2), -12);
 	}
+}
+
+// Stands in for what the reward meter's "show" and "hide" clips animate: the button in view or out of it.
+public class RewardMeterClips : MonoBehaviour
+{
+	public GameObject button;
+
+	void Show() { button.SetActive(true); }
+	void Hide() { button.SetActive(false); }
 }

@@ -69,13 +69,13 @@ public class ECON_FreeStar_Manager : MonoBehaviour
 	{
 		CalcuateNumberOfFreeStarsToActivate();
 		DetermineWhichFreeStarsToActivate();
-		StartCoroutine(DisplayFreeStars(StarsToActicate));
 
 		// Make sure FreeStarInterval is never 0
 		if(FreeStarInterval == 0)
 		{
 			FreeStarInterval = 10;
 		}		
+		StartCoroutine(DisplayFreeStars(StarsToActicate));
 	}
 
 	IEnumerator DisplayFreeStars(List<int> starIndexes)
