@@ -15,6 +15,8 @@ public static partial class Scenes
 			Prop_Costume costume = prop.gameObject.AddComponent<Prop_Costume>();
 			costume.costumeOutfitIndex = 3 - i;
 			costume.mySpriteRenderer = prop.mySpriteRenderer;
+			costume.myRigidbody2D = prop.myRigidbody2D;
+			costume.myPropController = prop;
 			costume.myPropStack = prop.gameObject.AddComponent<Prop_Stackable>();
 			costume.myPropStack.myPropController = prop;
 			for (int outfit = 0; outfit < 4; outfit++)
@@ -57,6 +59,7 @@ public static partial class Scenes
 		bottle.liquidColor = new Color(1, 0.5f, 0);
 		bottle.contentsSpriteRenderer = Renderer(bottleGo, null);
 		bottle.mySortingGroup = bottleProp.mySortingGroup;
+		bottle.myAnimator = bottleGo.AddComponent<Animator>();
 		bottle.myAudioSource = bottleGo.AddComponent<AudioSource>();
 		bottle.HalfBottleImage = Art("HalfBottle");
 		bottle.FullBottleImage = Art("FullBottle");
