@@ -77,7 +77,7 @@ public class DressTests
 	[Fact]
 	public void J20_FoodDroppedOnAMouthIsEatenAndBesideTheDollIsNot()
 	{
-		Session.Start(House + "drag Cupcake 29.5,-4\nwait 1");
+		Session.Start(House + "drag Cupcake 29.5,-4.3\nwait 1");
 		Assert.True(Session.Find("Cupcake").activeSelf);
 		Assert.Equal(Scenes.FloorY(2), Session.Find("Cupcake").transform.position.y, 2);
 
