@@ -23,7 +23,8 @@ public class GettingAroundTests
 	[Fact]
 	public void J2_LevelsShowTheirOwnPropsDollsAndStars()
 	{
-		Session.Start("click MapButton_House\nwait 1\ndrag FryingPan 36,-4.6\nwait 1\ntap StaircaseButton");
+		Session.Start("click MapButton_House\nwait 1\ndrag FryingPan 36,-4.6\nclick XMAS_OvenButton_Free\nwait 2\ntap StaircaseButton");
+		GameObject dishInOven = Session.Find("OvenDish_Turkey(Clone)");
 		Vector3 panLeftAt = Session.Find("FryingPan").transform.position;
 		Assert.True(Session.Find("PERSISTENCE/LoadingCurtain").activeSelf);
 		Session.Continue("wait 1");
@@ -33,6 +34,8 @@ public class GettingAroundTests
 		Assert.False(Session.Get<BoxCollider2D>("FryingPan").enabled);
 		Assert.Equal(1f, Session.Find("Doll_05").transform.localScale.x);
 		Assert.True(Session.Get<Doll_Controller>("Doll_01").isWaitingInCD);
+		Assert.False(dishInOven.activeSelf);
+		Assert.Equal(Vector3.zero, Session.Find("KitchenRollHolder").transform.localScale);
 		Assert.Equal(new Vector3(6, 4, -30), Session.Find("Star_01").transform.position);
 		BoxCollider2D view = Session.Get<BoxCollider2D>("CameraCollider");
 		for (int id = 1; id <= 6; id++) Assert.Same(view, Session.Get<Doll_Controller>("Doll_0" + id).CameraCollider);
@@ -42,6 +45,7 @@ public class GettingAroundTests
 		Session.Continue("click MapButton_House\nwait 1");
 		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
 		Assert.Equal(new Vector3(1, 1, 1), Session.Find("FryingPan").transform.localScale);
+		Assert.Equal(new Vector3(1, 1, 1), Session.Find("KitchenRollHolder").transform.localScale);
 		Assert.Equal((Vector2)panLeftAt, (Vector2)Session.Find("FryingPan").transform.position);
 		Assert.Equal(new Vector3(4, 3, -30), Session.Find("Star_01").transform.position);
 		Assert.Same(Session.Get<BoxCollider2D>("CameraCollider"), Session.Get<Doll_Controller>("Doll_01").CameraCollider);
@@ -121,5 +125,18 @@ public class GettingAroundTests
 		Assert.Equal(pool.transform.position.y, pool.Sheet02.transform.position.y);
 		Assert.True(pool.Sheet01.transform.position.y < pool.transform.position.y);
 		Assert.True(pool.Sheet01.GetComponent<Rigidbody2D>().isKinematic);
+
+		Prop_ShoppingBag shopping = Session.Get<Prop_ShoppingBag>("ShoppingBag");
+		int items = shopping.itemCount;
+		shopping.AddItemToBag(Session.Find("Teddy"));
+		Assert.Equal(items + 1, shopping.itemCount);
+		Assert.Same(Session.Find("Teddy"), shopping.item03);
+
+		Prop_Bottle bottle = Session.Get<Prop_Bottle>("Bottle/BottleBody");
+		bottle.LayBottleOnSide();
+		Assert.Equal(0f, bottle.transform.eulerAngles.z);
+		bottle.unitsInBottle = 0;
+		bottle.LayBottleOnSide();
+		Assert.Equal(270f, bottle.transform.eulerAngles.z);
 	}
 }

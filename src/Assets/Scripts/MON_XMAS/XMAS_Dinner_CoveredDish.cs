@@ -40,6 +40,8 @@ public class XMAS_Dinner_CoveredDish : MonoBehaviour
     {
         RevealDishCover(false);
         newDish = Instantiate(thisDish, transform.position, Quaternion.identity);
+        newDish.transform.parent = PERSIST_PROPS.instance.gameObject.transform;
+        PERSIST_PROPS.instance.allProps.Add(newDish);
         newDish.GetComponent<XMAS_Dinner_Dish>().UncoverDishOnTable();
     }
 }
