@@ -1,4 +1,4 @@
-// Dolls (J11-J16): the meter stars that blink; a trolley, a teddy to hold, a hat and glasses to
+// Dolls (J11-J16): the meter stars that blink; a trolley, a hat and glasses to
 // wear to bed (house props); the floor mask and a chair on level 1, a left and a right bed on level 2.
 using UnityEngine;
 
@@ -22,7 +22,6 @@ public static partial class Scenes
 		push.heldHandleBarSprite = Art("HandleBarHeld");
 		push.unheldHandleBarSprite = Art("HandleBar");
 		push.pushedPosition = new Vector3(-1.1f, -0.5f, -1);
-		HouseProp("Rattle", 20, FloorY(4), 1, "Untagged", 4);
 
 		// A hat and glasses on level 2, to wear to bed.
 		HouseProp("Hat_Bed", 34, FloorY(3), 2, "Hat", 3).gameObject.AddComponent<Prop_Hat>();

@@ -144,7 +144,7 @@ public class DollsTests
 		Assert.Equal("PROPS", Session.Find("Trolley").transform.parent.name);
 		Assert.Equal("HandleBar", Session.Get<SpriteRenderer>("Trolley/HandleBar").sprite.name);
 
-		Session.Continue("drag Rattle Doll_01/Rig/LeftArm\nwait 0.5\ndrag Trolley 20.9,-3.6\nwait 0.5");
+		Session.Continue("drag Ball Doll_01/Rig/LeftArm\nwait 0.5\ndrag Trolley 20.9,-3.6\nwait 0.5");
 		Assert.True(Doll("Doll_01").holdingPropInLeftPaw);
 		Assert.False(Doll("Doll_01").isPushingTrolley);
 		Assert.Equal("PROPS", Session.Find("Trolley").transform.parent.name);
