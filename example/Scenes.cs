@@ -138,6 +138,35 @@ public static partial class Scenes
 		return prop;
 	}
 
+	// Food as Prop_Food reads it: two levels below its prop (the prop it hides once eaten).
+	public static GameObject Food(Prop_Controller prop)
+	{
+		Obj("Bite", Obj("Food", prop.transform, 0, 0, 0).transform, 0, 0, 0).AddComponent<Prop_Food>();
+		return prop.gameObject;
+	}
+
+	// A costume as Prop_Costume reads it: outfit sprites folded and unfolded, the colour each outfit
+	// crumples in, and the stack part it checks when unfolded.
+	public static Prop_Costume Costume(Prop_Controller prop, int outfit)
+	{
+		Prop_Costume costume = prop.gameObject.AddComponent<Prop_Costume>();
+		costume.costumeOutfitIndex = outfit;
+		costume.mySpriteRenderer = prop.mySpriteRenderer;
+		costume.myRigidbody2D = prop.myRigidbody2D;
+		costume.myPropController = prop;
+		costume.myPropStack = prop.gameObject.AddComponent<Prop_Stackable>();
+		costume.myPropStack.myPropController = prop;
+		Color[] colors = { new Color(1, 0, 0), new Color(0, 0, 1), new Color(0, 1, 0), new Color(1, 1, 0) };
+		for (int i = 0; i < 4; i++)
+		{
+			costume.foldedOutfitList.Add(Art("Outfit" + i + "_Folded"));
+			costume.unfoldedOutfitList.Add(Art("Outfit" + i + "_Unfolded"));
+			costume.crumpledOutfitColors.Add(colors[i]);
+		}
+		costume.crumpledOutfitSprite = Art("CrumpledOutfit");
+		return costume;
+	}
+
 	// Where a prop of a floor level stands: the floor's line plus the prop's foot offset.
 	public static float FloorY(int floorLayer) { return FloorLine(floorLayer) + 0.4f; }
 	static float FloorLine(int floorLayer) { return -7f + floorLayer; }

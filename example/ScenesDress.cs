@@ -8,25 +8,7 @@ public static partial class Scenes
 	static partial void DressHouse(Transform props)
 	{
 		// Costumes: folded on the floor, unfolded while held, crumpled in the colour of the outfit a doll took off.
-		Color[] outfitColors = { new Color(1, 0, 0), new Color(0, 0, 1), new Color(0, 1, 0), new Color(1, 1, 0) };
-		for (int i = 0; i < 2; i++)
-		{
-			Prop_Controller prop = DressProp("Costume_0" + (i + 1), 30 + 1.25f * i, 2, "Costume", 1);
-			Prop_Costume costume = prop.gameObject.AddComponent<Prop_Costume>();
-			costume.costumeOutfitIndex = 3 - i;
-			costume.mySpriteRenderer = prop.mySpriteRenderer;
-			costume.myRigidbody2D = prop.myRigidbody2D;
-			costume.myPropController = prop;
-			costume.myPropStack = prop.gameObject.AddComponent<Prop_Stackable>();
-			costume.myPropStack.myPropController = prop;
-			for (int outfit = 0; outfit < 4; outfit++)
-			{
-				costume.foldedOutfitList.Add(Art("Outfit" + outfit + "_Folded"));
-				costume.unfoldedOutfitList.Add(Art("Outfit" + outfit + "_Unfolded"));
-				costume.crumpledOutfitColors.Add(outfitColors[outfit]);
-			}
-			costume.crumpledOutfitSprite = Art("CrumpledOutfit");
-		}
+		for (int i = 0; i < 2; i++) Costume(DressProp("Costume_0" + (i + 1), 30 + 1.25f * i, 2, "Costume", 1), 3 - i);
 
 		// Hats go on heads, glasses and a beard on faces.
 		for (int i = 0; i < 2; i++)
@@ -46,10 +28,9 @@ public static partial class Scenes
 			accessory.beardOffsetBunny = new Vector2(0, -0.05f);
 		}
 
-		// Food: Prop_Food sits two levels below the prop it eats up. Food, drinking glasses and shampoo are narrow:
+		// Food, drinking glasses and shampoo are narrow:
 		// at a mouth or a head they reach neither paw.
-		Prop_Controller cupcake = DressProp("Cupcake", 30, 3, "Food", 0.5f);
-		Obj("Food", Obj("Contents", cupcake.transform, 0, 0, 0).transform, 0, 0, 0).AddComponent<Prop_Food>();
+		Food(DressProp("Cupcake", 30, 3, "Food", 0.5f));
 
 		// A bottle (two units) pours into an empty glass; a full glass is drunk at a mouth.
 		Prop_Controller bottleProp = DressProp("Bottle", 31.25f, 3, "Bottle", 1);

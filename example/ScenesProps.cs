@@ -33,8 +33,7 @@ public static partial class Scenes
 		dish.plateIsClean = true;
 		dish.CleanPlate = Art("CleanPlate");
 		dish.DirtyPlate = Art("DirtyPlate");
-		for (int i = 1; i <= 4; i++)
-			Obj("Bite", Obj("Food", HouseProp("Cake_0" + i, 1 + 1.5f * i, FloorY(3), 1, "Food", 3).transform, 0, 0, 0).transform, 0, 0, 0).AddComponent<Prop_Food>();
+		for (int i = 1; i <= 4; i++) Food(HouseProp("Cake_0" + i, 1 + 1.5f * i, FloorY(3), 1, "Food", 3));
 
 		Prop_ShoppingBag bag = HouseProp("ShoppingBag", 11.5f, FloorY(2), 1).gameObject.AddComponent<Prop_ShoppingBag>();
 		bag.item01 = PrefabProp("Soap").gameObject;

@@ -41,7 +41,7 @@ public static partial class Scenes
 		Prop_Food_PizzaSlice portion = slice.gameObject.AddComponent<Prop_Food_PizzaSlice>();
 		portion.PizzaBox = open.transform;
 		portion.myBoxCollider2D = slice.GetComponent<BoxCollider2D>();
-		RewardsFood(slice);
+		Food(slice);
 		slice.mySpriteRenderer.enabled = false;
 		Prop_PizzaBox_Closed pizza = PrefabProp("PizzaBox", "PizzaBox").gameObject.AddComponent<Prop_PizzaBox_Closed>();
 		DeliveryParts(pizza.gameObject, out pizza.LargeCollider, out pizza.mySpriteRenderer, out pizza.myPE, out pizza.mySE);
@@ -51,15 +51,8 @@ public static partial class Scenes
 		// The grocery bag spills its groceries.
 		Prop_GroceryBag bag = PrefabProp("GroceryBag", "GroceryBag").gameObject.AddComponent<Prop_GroceryBag>();
 		DeliveryParts(bag.gameObject, out bag.LargeCollider, out bag.mySpriteRenderer, out bag.myPE, out bag.mySE);
-		foreach (string grocery in new[] { "Milk", "Bread", "Carrot" }) bag.groceryList.Add(RewardsFood(PrefabProp(grocery, "Food")));
+		foreach (string grocery in new[] { "Milk", "Bread", "Carrot" }) bag.groceryList.Add(Food(PrefabProp(grocery, "Food")));
 		keeper.groceryBag = bag.gameObject;
-	}
-
-	// Food as Prop_Food reads it: two levels below its prop (the prop it hides once eaten).
-	static GameObject RewardsFood(Prop_Controller prop)
-	{
-		Obj("Bite", Obj("Food", prop.transform, 0, 0, 0).transform, 0, 0, 0).AddComponent<Prop_Food>();
-		return prop.gameObject;
 	}
 
 	// A delivery arrives big (its large collider over the doorstep) with its wrapping hidden.

@@ -22,23 +22,8 @@ public static partial class Scenes
 		// Two costumes to wash, crumpled: each folds back when washed.
 		for (int i = 0; i < 2; i++)
 		{
-			Prop_Controller prop = HouseProp("WashCostume_0" + (i + 1), 64.5f + 3 * i, FloorY(1), 1, "Costume", 1);
-			Prop_Costume costume = prop.gameObject.AddComponent<Prop_Costume>();
-			costume.costumeOutfitIndex = i;
+			Prop_Costume costume = Costume(HouseProp("WashCostume_0" + (i + 1), 64.5f + 3 * i, FloorY(1), 1, "Costume", 1), i);
 			costume.isFolded = false;
-			costume.mySpriteRenderer = prop.mySpriteRenderer;
-			costume.myRigidbody2D = prop.myRigidbody2D;
-			costume.myPropController = prop;
-			GameObject stack = Obj("Stackable", Obj("Stack", prop.transform, 0, 0, 0).transform, 0, 0, 0);
-			costume.myPropStack = stack.AddComponent<Prop_Stackable>();
-			costume.myPropStack.myPropController = prop;
-			for (int outfit = 0; outfit < 4; outfit++)
-			{
-				costume.foldedOutfitList.Add(Art("Outfit" + outfit + "_Folded"));
-				costume.unfoldedOutfitList.Add(Art("Outfit" + outfit + "_Unfolded"));
-				costume.crumpledOutfitColors.Add(new Color(0.2f * outfit, 0.5f, 1f - 0.2f * outfit, 1f));
-			}
-			costume.crumpledOutfitSprite = Art("CrumpledOutfit");
 			costume.crumpledOutfitColor = costume.crumpledOutfitColors[i];
 		}
 	}
