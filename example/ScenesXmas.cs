@@ -1,5 +1,5 @@
 // Christmas (J29-J33), on level 1 at x -9..0 (where the camera pans to): the gift boxes under the tree and their two buttons,
-// the tree's ad button and the portrait, the Christmas dinner and its plate, the oven with its two
+// the tree's ad button and the portrait, the Christmas dinner, the oven with its two
 // buttons and the pies, and the Christmas TV.
 using System.Collections.Generic;
 using UnityEngine;
@@ -10,7 +10,7 @@ public static partial class Scenes
 	static readonly string[] xmasFoods = { "Turkey", "Fish", "Ham", "Potatoes", "Carrots", "Greens", "Sauce", "Cake", "Pudding" };
 	static List<GameObject> xmasGifts, xmasTableDishes, xmasOvenDishes, xmasPies;
 
-	// The prefabs (presents, dishes for the table and the oven, pies) and the plate.
+	// The prefabs: presents, dishes for the table and the oven, pies (food goes onto the props group's plate).
 	static partial void XmasHouse(Transform props)
 	{
 		xmasGifts = new List<GameObject>();
@@ -24,9 +24,6 @@ public static partial class Scenes
 		}
 		xmasPies = new List<GameObject>();
 		for (int i = 1; i <= 6; i++) xmasPies.Add(DinnerDish("Pie_0" + i, XMAS_Dinner_Dish.sourceOfFood.table));
-
-		// The plate the food goes onto: a house prop, so the food on it is kept across levels.
-		HouseProp("XMAS_Plate", -1.5f, FloorY(2), 1, "Plate").gameObject.AddComponent<XMAS_Plate>();
 	}
 
 	// A dish prop (picked up while in the oven) holding its portion: a food prop hidden on the dish
@@ -49,10 +46,11 @@ public static partial class Scenes
 		portion.transform.localPosition = new Vector3(0, 0.2f, -1);
 		portion.isportion = true;
 		portion.mySpriteRenderer.enabled = false;
-		portion.gameObject.AddComponent<Prop_Food>();
+		Food(portion);
 		XMAS_Dinner_Serving serving = portion.gameObject.AddComponent<XMAS_Dinner_Serving>();
 		serving.ServingDish = prop.transform;
 		serving.myBoxCollider2D = portion.GetComponent<BoxCollider2D>();
+		serving.myBoxCollider2D.size = new Vector2(0.5f, 0.5f);
 		serving.myBoxCollider2D.enabled = false;
 		dish.PortionCollider2d = serving.myBoxCollider2D;
 		return prop.gameObject;

@@ -94,11 +94,11 @@ public class XmasTests
 		Assert.True(dish.PortionCollider2d.enabled);
 
 		// Four portions: three fill the plate, the last one falls beside it and the dish is gone.
-		Session.Continue("drag Dish_Fish_Portion XMAS_Plate");
+		Session.Continue("drag Dish_Fish_Portion Plate");
 		Assert.Equal("Dish_Fish_3", dish.mySpriteRenderer.sprite.name);
-		Session.Continue("drag Dish_Fish_Portion(Clone) XMAS_Plate\ndrag Dish_Fish_Portion(Clone)(Clone) XMAS_Plate\n"
-			+ "drag Dish_Fish_Portion(Clone)(Clone)(Clone) XMAS_Plate\nwait 1");
-		XMAS_Plate plate = Session.Get<XMAS_Plate>("XMAS_Plate");
+		Session.Continue("drag Dish_Fish_Portion(Clone) Plate\ndrag Dish_Fish_Portion(Clone)(Clone) Plate\n"
+			+ "drag Dish_Fish_Portion(Clone)(Clone)(Clone) Plate\nwait 1");
+		XMAS_Plate plate = Session.Get<XMAS_Plate>("Plate");
 		Assert.True(plate.plateIsFull);
 		Assert.Equal(plate.transform, Session.Find("Dish_Fish_Portion(Clone)(Clone)").transform.parent);
 		Assert.Equal("PROPS", Session.Find("Dish_Fish_Portion(Clone)(Clone)(Clone)").transform.parent.name);
