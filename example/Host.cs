@@ -56,7 +56,7 @@ public class Host
 				default: throw new ArgumentException("unknown command '" + words[0] + "'");
 			}
 		}
-		catch (ArgumentException e) { Console.WriteLine("error: " + e.Message); }
+		catch (Exception e) when (e is ArgumentException || e is FormatException) { Console.WriteLine("error: " + e.Message); }
 	}
 
 	static string Arg(string[] words, int index)

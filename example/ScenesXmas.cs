@@ -121,7 +121,7 @@ public static partial class Scenes
 		treeButton.mySpriteRenderer = Renderer(tree, "TreeAdButton");
 		treeButton.MyPortrait = portrait;
 
-		// The Christmas dinner: nine covered dishes revealed three at a time, and a plate.
+		// The Christmas dinner: nine covered dishes revealed three at a time.
 		XMAS_DinnerController dinner = Obj("XMAS_DinnerController", null, 0, 0, 0).AddComponent<XMAS_DinnerController>();
 		XMAS_Dinner_CoveredDish[] covers = new XMAS_Dinner_CoveredDish[9];
 		for (int i = 0; i < 9; i++)
