@@ -164,7 +164,6 @@ namespace UnityEngine
 		// Host side: the touches of the coming frame.
 		public static Touch[] touches = new Touch[0];
 		public static Vector3 mousePosition;
-		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 	}
 }

@@ -50,7 +50,6 @@ namespace UnityEngine
 		public Vector2 velocity;
 		public bool isKinematic;
 		public bool simulated = true;
-		public float gravityScale = 1;
 	}
 
 	public struct RaycastHit2D
@@ -138,7 +137,7 @@ namespace UnityEngine
 					Rigidbody2D body = c as Rigidbody2D;
 					if (body != null && !body.isKinematic && body.simulated)
 					{
-						body.velocity = body.velocity + gravity * (body.gravityScale * dt);
+						body.velocity = body.velocity + gravity * dt;
 						Vector3 p = body.transform.position;
 						body.transform.position = new Vector3(p.x + body.velocity.x * dt, p.y + body.velocity.y * dt, p.z);
 					}

@@ -12,7 +12,6 @@ namespace UnityEngine.Events
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
-		public int listenerCount { get { return listeners.Count; } }
 		public void Invoke()
 		{
 			foreach (UnityAction call in listeners.ToArray())
