@@ -19,18 +19,17 @@ public static partial class Scenes
 
 	// Each job group adds its own objects through these: the house's once (persistent props and
 	// prefabs, under PROPS), the level's on every load of scene 1 or 2.
-	static partial void PropsHouse(Transform props);
+	static partial void PropsHouse();
 	static partial void PropsLevel(int level);
-	static partial void DollsHouse(Transform props);
+	static partial void DollsHouse();
 	static partial void DollsLevel(int level);
-	static partial void DressHouse(Transform props);
-	static partial void DressLevel(int level);
-	static partial void RoomsHouse(Transform props);
+	static partial void DressHouse();
+	static partial void RoomsHouse();
 	static partial void RoomsLevel(int level);
 	static partial void RewardsHud(Transform hud);
-	static partial void RewardsHouse(Transform props);
+	static partial void RewardsHouse();
 	static partial void RewardsLevel(int level);
-	static partial void XmasHouse(Transform props);
+	static partial void XmasHouse();
 	static partial void XmasLevel(int level);
 
 	#region Helpers
@@ -323,7 +322,6 @@ public static partial class Scenes
 		GameObject propsRoot = Obj("PROPS", null, 0, 0, 0);
 		House = propsRoot.AddComponent<PERSIST_PROPS>();
 		PERSISTENCE.instance.PropsParent = propsRoot.transform;
-		Transform props = propsRoot.transform;
 
 		// The character drawer sits below the room; it is kept with the camera controller.
 		GameObject drawer = Obj("CharacterDrawer", Camera_Controller.instance.transform, 10, -9.5f, 5);
@@ -367,12 +365,12 @@ public static partial class Scenes
 			if (id <= 5) slot.tab01Doll = doll; else slot.tab02Doll = doll;
 		}
 
-		PropsHouse(props);
-		DollsHouse(props);
-		DressHouse(props);
-		RoomsHouse(props);
-		RewardsHouse(props);
-		XmasHouse(props);
+		PropsHouse();
+		DollsHouse();
+		DressHouse();
+		RoomsHouse();
+		RewardsHouse();
+		XmasHouse();
 	}
 
 	static UI_CharacterDrawer_Tab DrawerTab(int number, Transform drawer, UI_CharacterDrawer_Slot[] slots)
@@ -558,7 +556,6 @@ public static partial class Scenes
 
 		PropsLevel(level);
 		DollsLevel(level);
-		DressLevel(level);
 		RoomsLevel(level);
 		RewardsLevel(level);
 		XmasLevel(level);

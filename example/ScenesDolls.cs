@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	static partial void DollsHouse(Transform props)
+	static partial void DollsHouse()
 	{
 		// The meter stars blink once they are earned (the dolls' heads have their animators already).
 		for (int i = 1; i <= 8; i++)

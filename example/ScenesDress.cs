@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	static partial void DressHouse(Transform props)
+	static partial void DressHouse()
 	{
 		// Costumes: folded on the floor, unfolded while held, crumpled in the colour of the outfit a doll took off.
 		for (int i = 0; i < 2; i++) Costume(DressProp("Costume_0" + (i + 1), 30 + 1.25f * i, 2, "Costume", 1), 3 - i);

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	static partial void PropsHouse(Transform props)
+	static partial void PropsHouse()
 	{
 		// Drag and drop (J5) and a doll's paw (J6).
 		HouseProp("Teddy", 1, FloorY(2), 1);

@@ -15,14 +15,14 @@ public static partial class Scenes
 		meter.myRewardMeterAnimator.AddEvent("hide", 0, "Hide");
 	}
 
-	static partial void RewardsHouse(Transform props)
+	static partial void RewardsHouse()
 	{
 		PERSIST_PROPS keeper = House;
 
 		// The delivery box opens to one of its presents.
 		Prop_DeliveryBox delivery = PrefabProp("DeliveryBox", "DeliveryBox").gameObject.AddComponent<Prop_DeliveryBox>();
 		DeliveryParts(delivery.gameObject, out delivery.LargeCollider, out delivery.mySpriteRenderer, out delivery.myPE, out delivery.mySE);
-		delivery.propsParent = props;
+		delivery.propsParent = House.transform;
 		for (int i = 0; i < 8; i++) delivery.PresentList.Add(PrefabProp("Present_0" + (i + 1)).gameObject);
 		keeper.DeliveryBox = delivery.gameObject;
 

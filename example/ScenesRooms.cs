@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-	static partial void RoomsHouse(Transform props)
+	static partial void RoomsHouse()
 	{
 		// The frying pan: its pan (a child) sizzles on a hob whose burners are on.
 		Prop_Controller pan = HouseProp("FryingPan", 46, FloorY(2), 1);
@@ -17,7 +17,7 @@ public static partial class Scenes
 		fryingPan.mySortingGroup = pan.mySortingGroup;
 
 		// The toilet paper pool's six sheets (J35), props waiting to be dispensed on level 1.
-		for (int i = 0; i < 6; i++) Prop("PoolSheet_0" + (i + 1), props, 73, 0, 1, "ToiletPaper").gameObject.SetActive(false);
+		for (int i = 0; i < 6; i++) Prop("PoolSheet_0" + (i + 1), House.transform, 73, 0, 1, "ToiletPaper").gameObject.SetActive(false);
 
 		// Two costumes to wash, crumpled: each folds back when washed.
 		for (int i = 0; i < 2; i++)

@@ -11,7 +11,7 @@ public static partial class Scenes
 	static List<GameObject> xmasGifts, xmasTableDishes, xmasOvenDishes, xmasPies;
 
 	// The prefabs: presents, dishes for the table and the oven, pies (food goes onto the props group's plate).
-	static partial void XmasHouse(Transform props)
+	static partial void XmasHouse()
 	{
 		xmasGifts = new List<GameObject>();
 		for (int i = 1; i <= 6; i++) xmasGifts.Add(PrefabProp("Gift_0" + i).gameObject);
