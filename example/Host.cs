@@ -99,30 +99,33 @@ public class Host
 		return Middle(Find(target));
 	}
 
-	// Where a finger touches an object: the middle of its first enabled collider, or else the
-	// first point of it that a touch reaches (another object may stand in front of the middle).
-	static Vector3 TouchPoint(GameObject go)
+	static Collider2D FirstCollider(GameObject go)
 	{
 		foreach (Collider2D c in go.GetComponents<Collider2D>())
-		{
-			if (!c.enabled) continue;
-			Bounds b = c.bounds;
-			for (int i = 0; i < 25; i++)
-			{
-				Vector3 p = new Vector3(b.center.x + b.extents.x * 0.8f * ((i % 5) - 2) / 2f * (i == 0 ? 0 : 1),
-					b.center.y + b.extents.y * 0.8f * ((i / 5) - 2) / 2f * (i == 0 ? 0 : 1), 0);
-				if (Physics2D.Raycast(p, Vector2.zero).collider == c) return p;
-			}
-			return b.center;
-		}
-		return go.transform.position;
+			if (c.enabled) return c;
+		return null;
 	}
 
 	static Vector3 Middle(GameObject go)
 	{
-		foreach (Collider2D c in go.GetComponents<Collider2D>())
-			if (c.enabled) return c.bounds.center;
-		return go.transform.position;
+		Collider2D c = FirstCollider(go);
+		return c == null ? go.transform.position : c.bounds.center;
+	}
+
+	// Where a finger touches an object: the middle of its first enabled collider, or else the
+	// first point of it that a touch reaches (another object may stand in front of the middle).
+	static Vector3 TouchPoint(GameObject go)
+	{
+		Collider2D c = FirstCollider(go);
+		if (c == null) return go.transform.position;
+		Bounds b = c.bounds;
+		if (Physics2D.Raycast(b.center, Vector2.zero).collider == c) return b.center;
+		for (int i = 0; i < 25; i++)
+		{
+			Vector3 p = new Vector3(b.center.x + b.extents.x * 0.4f * (i % 5 - 2), b.center.y + b.extents.y * 0.4f * (i / 5 - 2), 0);
+			if (Physics2D.Raycast(p, Vector2.zero).collider == c) return p;
+		}
+		return b.center;
 	}
 
 	static Vector2 ToScreen(Vector3 world) { return Camera.main.WorldToScreenPoint(world); }
