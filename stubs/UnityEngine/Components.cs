@@ -65,7 +65,6 @@ namespace UnityEngine
 		public int playCount;
 		public void Play() { isPlaying = true; playCount++; }
 		public void Pause() { isPlaying = false; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public static class AudioListener
@@ -150,7 +149,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{

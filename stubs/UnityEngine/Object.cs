@@ -78,8 +78,6 @@ namespace UnityEngine
 			components.Add(t);
 		}
 
-		public GameObject() : this("New Game Object") { }
-
 		// Host side: an object that belongs to no scene (an asset): no lifecycle, never found or hit.
 		public static GameObject CreatePrefab(string name)
 		{
@@ -89,7 +87,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeSelfValue; } }
 		public bool activeInHierarchy
 		{

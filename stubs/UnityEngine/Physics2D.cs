@@ -55,7 +55,6 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public Vector2 point;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
@@ -93,7 +92,7 @@ namespace UnityEngine
 			{
 				Bounds b = col.bounds;
 				if (!b.Contains(origin)) continue;
-				if (b.center.z < bestZ) { bestZ = b.center.z; best.collider = col; best.point = origin; }
+				if (b.center.z < bestZ) { bestZ = b.center.z; best.collider = col; }
 			}
 			return best;
 		}

@@ -35,7 +35,6 @@ namespace UnityEngine.UI
 	{
 		public Sprite sprite;
 		public float fillAmount = 1;
-		public Color color = Color.white;
 	}
 
 	public class Text : Behaviour
