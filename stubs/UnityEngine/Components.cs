@@ -8,7 +8,6 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Sprite(string name) { this.name = name; }
-		public override string ToString() { return name; }
 	}
 
 	public class Renderer : Component
@@ -30,7 +29,6 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float duration = 1f;
-		public bool loop;
 		public bool playOnAwake;
 		public bool isPlaying;
 		public int playCount;
@@ -49,7 +47,7 @@ namespace UnityEngine
 		public bool IsAlive(bool withChildren)
 		{
 			if (playOnAwake && startTime < 0) Play();
-			return isPlaying && (loop || Time.time < startTime + duration);
+			return isPlaying && Time.time < startTime + duration;
 		}
 	}
 
@@ -117,15 +115,13 @@ namespace UnityEngine
 		{
 			get
 			{
-				Camera first = null;
 				foreach (Object o in Engine.FindAll(typeof(Camera)))
 				{
 					Camera c = (Camera)o;
 					if (!c.enabled) continue;
 					if (c.tag == "MainCamera") return c;
-					if (first == null) first = c;
 				}
-				return first;
+				return null;
 			}
 		}
 

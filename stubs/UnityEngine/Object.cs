@@ -40,8 +40,8 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object target)
 		{
-			GameObject go = target is Component ? ((Component)target).gameObject : target as GameObject;
-			if (go != null) go.transform.root.gameObject.keptOnLoad = true;
+			GameObject go = target as GameObject;
+			go.transform.root.gameObject.keptOnLoad = true;
 		}
 
 		public static T FindObjectOfType<T>() where T : Object
@@ -155,7 +155,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return owner; } internal set { owner = value; } }
 		public Transform transform { get { return owner.transform; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
+		public string tag { get { return owner.tag; } }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
