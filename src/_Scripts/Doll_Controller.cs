@@ -61,19 +61,17 @@ public class Doll_Controller : MonoBehaviour
 
     private string sortingLayerBeforeCD;
     private int sortingOrderBeforeCD;
+    private Vector3 positionBeforeCD;
 
-    void OnEnable()
-    {
-        SceneManager.sceneLoaded += OnLevelFinishedLoading;
-    }
-
-    void OnDisable()
+    //a waiting doll hidden under another tab must still hear its own level load
+    void OnDestroy()
     {
         SceneManager.sceneLoaded -= OnLevelFinishedLoading;
     }
 
     void Awake()
     {
+        SceneManager.sceneLoaded += OnLevelFinishedLoading;
         myBody = GetComponentInChildren<Doll_Body>();
         myHead = GetComponentInChildren<Doll_Head>();
         myFace = GetComponentInChildren<Doll_Face>();
@@ -92,11 +90,35 @@ public class Doll_Controller : MonoBehaviour
             currentLevel = loadedLevel;
         }
 
+        //PERSIST_Doll_0N keeps the place it finds a waiting doll at: give back its place before the drawer
+        if (isWaitingInCD && gameObject.activeSelf && (loadedLevel == 1 || loadedLevel == 2))
+        {
+            transform.position = positionBeforeCD;
+        }
+
         //back on the doll's own level: PERSIST_Doll_0N takes it out of the drawer, give it back its sorting layer
         if (isWaitingInCD && currentLevel == loadedLevel)
         {
             isWaitingInCD = false;
+            myCDSlot.UpdateDollOccupancy(false, myCDTab);
             SetSortingLayer(sortingLayerBeforeCD, sortingOrderBeforeCD);
+
+            //hidden under another tab, PERSIST_Doll_0N didn't hear this load: leave the drawer as it does
+            if (!gameObject.activeSelf)
+            {
+                gameObject.SetActive(true);
+                transform.parent = null;
+                transform.position = positionBeforeCD;
+                overCharacterDrawer = false;
+                if (OnChair)
+                {
+                    myBody.DollHasBeenSeated(true);
+                }
+                if (OnBed)
+                {
+                    ResetDollInBed();
+                }
+            }
         }
     }
 
@@ -355,7 +377,7 @@ public class Doll_Controller : MonoBehaviour
 
     void LeaveCD()
     {
-        if (isInCD)
+        if (isInCD || isWaitingInCD)
         {
             myCDSlot.UpdateDollOccupancy(false, myCDTab);
         }
@@ -377,6 +399,7 @@ public class Doll_Controller : MonoBehaviour
         {
             sortingLayerBeforeCD = mySortingGroup.sortingLayerName;
             sortingOrderBeforeCD = mySortingGroup.sortingOrder;
+            positionBeforeCD = transform.position;
             isWaitingInCD = true;
         }
 
@@ -394,8 +417,15 @@ public class Doll_Controller : MonoBehaviour
 
         transform.position = myCDSlot.dollPosition;
         transform.parent = myCDSlot.transform;
+        myCDSlot.UpdateDollOccupancy(true, myCDTab);
 
         SetSortingLayer("Selected", sortingOrderBeforeCD);
+
+        //hide like a doll put into the drawer
+        if (!myCDSlotActive)
+        {
+            gameObject.SetActive(false);
+        }
     }
     #endregion
 
