@@ -225,6 +225,7 @@ public static partial class Scenes
 		Button playAd = UIButton("PlayAdButton", screen01.transform, null);
 		UIButton("CloseTVButton", panel.transform, () => panel.SetActive(false));
 		GameObject loadingCurtain = Obj("LoadingCurtain", hud, 0, 0, 0);
+		loadingCurtain.SetActive(false);
 
 		// Star meter: eight meter stars (five used), the big star flying in, the present to earn.
 		GameObject meter = Obj("StarMeter", hud, -8, 6, 0);
@@ -326,7 +327,7 @@ public static partial class Scenes
 		// The character drawer sits below the room; it is kept with the camera controller.
 		GameObject drawer = Obj("CharacterDrawer", Camera_Controller.instance.transform, 10, -9.5f, 5);
 		drawer.tag = "CharacterDrawer";
-		Box(drawer, 40, 4);
+		Box(drawer, 40, 4.6f);
 		drawer.AddComponent<UI_CharacterDrawer>();
 		UI_CharacterDrawer_Slot[] slots = new UI_CharacterDrawer_Slot[5];
 		for (int i = 0; i < 5; i++)
@@ -519,14 +520,19 @@ public static partial class Scenes
 		background.layer = 21;
 		Box(background, 120, 40);
 
-		// Floor strips, front (1, lowest) to back (4); props and dolls land on their lines.
+		// Floor strips, front (1, lowest) to back (4); props and dolls land on their lines. Floor 1 and a
+		// strip for dolls only below it reach the feet of what is dragged to the room's bottom edge.
 		for (int floor = 1; floor <= 4; floor++)
 		{
 			GameObject strip = Obj("Floor_0" + floor, null, 30, FloorLine(floor), 0);
 			strip.layer = 10;
-			Box(strip, 120, 0.8f);
+			if (floor == 1) Box(strip, 120, 1.6f, 0, -0.4f); else Box(strip, 120, 0.8f);
 			strip.AddComponent<ENV_FloorCollider>().floorColliderLevel = floor;
 		}
+		GameObject dollsOnly = Obj("Floor_01_DollsOnly", null, 30, FloorLine(1), 0);
+		dollsOnly.layer = 10;
+		Box(dollsOnly, 120, 0.6f, 0, -1.5f);
+		dollsOnly.AddComponent<ENV_FloorCollider>().collidesWith = ENV_FloorCollider.FloorCollidesWith.Doll;
 
 		// The staircase: three steps (floor levels 54..56) that carry a doll to the other level,
 		// and the button that changes level behind the loading curtain.

@@ -81,9 +81,9 @@ public static partial class Scenes
 			present.myAnimator = box.AddComponent<Animator>();
 			gifts.BoxList.Add(box);
 		}
-		XMAS_PresentButton_Free giftTimer = UIButton("XMAS_PresentButton_Free", null, null).gameObject.AddComponent<XMAS_PresentButton_Free>();
+		XMAS_PresentButton_Free giftTimer = Obj("XMAS_PresentButton_Free", null, 0, 0, 0).AddComponent<XMAS_PresentButton_Free>();
 		TimerButton(giftTimer.gameObject, out giftTimer.UnclickedButton, out giftTimer.RadialTimer, out giftTimer.LoadingBar, out giftTimer.myAnimator, out giftTimer.myAudioSource);
-		giftTimer.GetComponent<Button>().onClick.AddListener(() => giftTimer.TimerButtonPressed(true));
+		giftTimer.UnclickedButton.GetComponent<Button>().onClick.AddListener(() => giftTimer.TimerButtonPressed(true));
 		giftTimer.myXMASController = gifts;
 		giftTimer.speed = 50;
 		gifts.TimerButton = giftTimer;
@@ -154,9 +154,9 @@ public static partial class Scenes
 		oven.openClip = new AudioClip("OvenOpen");
 		oven.closeClip = new AudioClip("OvenClose");
 		oven.DishList = xmasOvenDishes;
-		XMAS_OvenButton_Free ovenTimer = UIButton("XMAS_OvenButton_Free", null, null).gameObject.AddComponent<XMAS_OvenButton_Free>();
+		XMAS_OvenButton_Free ovenTimer = Obj("XMAS_OvenButton_Free", null, 0, 0, 0).AddComponent<XMAS_OvenButton_Free>();
 		TimerButton(ovenTimer.gameObject, out ovenTimer.UnclickedButton, out ovenTimer.RadialTimer, out ovenTimer.LoadingBar, out ovenTimer.myAnimator, out ovenTimer.myAudioSource);
-		ovenTimer.GetComponent<Button>().onClick.AddListener(() => ovenTimer.TimerButtonPressed(true));
+		ovenTimer.UnclickedButton.GetComponent<Button>().onClick.AddListener(() => ovenTimer.TimerButtonPressed(true));
 		ovenTimer.myXMASOven = oven;
 		ovenTimer.speed = 100;
 		oven.TimerButton = ovenTimer;
@@ -185,7 +185,7 @@ public static partial class Scenes
 	// A timer button's parts: the unclicked face, the radial timer with its loading bar, animator and sound.
 	static void TimerButton(GameObject go, out GameObject unclicked, out GameObject radial, out GameObject bar, out Animator animator, out AudioSource sound)
 	{
-		unclicked = Obj("UnclickedButton", go.transform, 0, 0, 0);
+		unclicked = UIButton("UnclickedButton", go.transform, null).gameObject;
 		radial = Obj("RadialTimer", go.transform, 0, 0, 0);
 		bar = Obj("LoadingBar", radial.transform, 0, 0, 0);
 		bar.AddComponent<Image>();

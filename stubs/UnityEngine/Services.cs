@@ -69,8 +69,10 @@ namespace UnityEngine.Advertisements
 
 		public static void Show(string placementId, ShowOptions showOptions)
 		{
-			Debug.Log("Ad shown: " + placementId + " (" + nextResult + ")");
-			if (showOptions != null && showOptions.resultCallback != null) showOptions.resultCallback(nextResult);
+			ShowResult result = nextResult;
+			Debug.Log("Ad shown: " + placementId + " (" + result + ")");
+			// The ad plays for a while: its result comes on the next frame.
+			if (showOptions != null && showOptions.resultCallback != null) Engine.After(Engine.FixedStep, () => showOptions.resultCallback(result));
 		}
 	}
 }
