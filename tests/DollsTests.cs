@@ -21,7 +21,8 @@ public class DollsTests
 		Session.Start(House);
 		for (int floor = 1; floor <= 4; floor++)
 		{
-			Session.Continue("drag Doll_01 22," + (floor - 6) + "\nwait 0.5");
+			// onto floor 1 from below the room's bottom edge
+			Session.Continue("drag Doll_01 22," + (floor == 1 ? -9 : floor - 6) + "\nwait 0.5");
 			Doll_Controller doll = Doll("Doll_01");
 			Assert.Equal(floor, doll.FloorLayer);
 			Assert.Equal("Floor0" + floor, doll.mySortingGroup.sortingLayerName);
@@ -96,7 +97,10 @@ public class DollsTests
 	[Fact]
 	public void J14_DrawerTabsShowTheirDollsAndDollsOfTheOtherLevelWaitThere()
 	{
-		Session.Start(House + "click DrawerButton\nwait 1\ntap Tab_02");
+		Session.Start(House + "click DrawerButton\nwait 1");
+		Assert.False(Session.Find("Doll_06").activeSelf);
+		Session.Continue("tap Tab_02");
+		Assert.True(Session.Find("Doll_06").activeSelf);
 		Assert.Equal(-5.2f, Camera.main.transform.position.y);
 		Assert.True(Session.Get<Input_Controller>("InputController").drawerOpen);
 		Assert.Equal("LockedBox", Session.Get<SpriteRenderer>("Slot_02").sprite.name);
@@ -121,6 +125,8 @@ public class DollsTests
 		Session.Continue(Upstairs);
 		Assert.True(Doll("Doll_01").isWaitingInCD);
 		At("Doll_01", 4, -9.5f, -10);
+		Session.Continue("click DrawerButton\nwait 1\ntap Tab_02");
+		Assert.False(Session.Find("Doll_01").activeSelf);
 		Session.Continue(Upstairs);
 		Assert.False(Doll("Doll_01").isWaitingInCD);
 		Assert.Null(Session.Find("Doll_01").transform.parent);
@@ -160,18 +166,11 @@ public class DollsTests
 	}
 
 	[Fact]
-	public void DollDroppedInTheDrawerStaysThereAndHidesUnderAnotherTab()
+	public void DollDroppedInTheDrawerStaysThereAcrossLevels()
 	{
 		Session.Start(House + "click DrawerButton\nwait 1\ndrag Doll_02 CharacterDrawer\nwait 0.5\n" + Upstairs + Upstairs);
 		Assert.True(Doll("Doll_02").isInCD);
 		Assert.Equal("Slot_02", Session.Find("Doll_02").transform.parent.name);
-
-		Session.Continue(Upstairs + "click DrawerButton\nwait 1\ndrag Doll_06 CharacterDrawer\nwait 0.5");
-		Assert.True(Doll("Doll_06").isInCD);
-		Assert.False(Session.Find("Doll_06").activeSelf);
-		Session.Continue("tap Tab_02");
-		Assert.True(Session.Find("Doll_06").activeSelf);
-		Assert.False(Session.Find("Doll_02").activeSelf);
 	}
 
 	[Fact]

@@ -14,12 +14,7 @@ public class DressTests
 	[Fact]
 	public void J17_ACostumeOnADollIsWornAndTheOldOutfitLiesCrumpledInItsColour()
 	{
-		Session.Start(House);
-		// No chair on this branch (seats are the dolls' group's): seat Doll_02 as Doll_Controller does on a seat.
-		Doll_Controller seated = Session.Get<Doll_Controller>("Doll_02");
-		seated.OnChair = true;
-		seated.myBody.DollHasBeenSeated(true);
-		Session.Continue("drag Costume_01 Doll_01/Rig/Body\nwait 1\ndrag Costume_02 Doll_02/Rig/Body\nwait 1");
+		Session.Start(House + "drag Doll_02 Chair\nwait 0.5\ndrag Costume_01 Doll_01/Rig/Body\nwait 1\ndrag Costume_02 Doll_02/Rig/Body\nwait 1");
 
 		// Doll_01 stood in outfit 0 and now wears costume 3; its old outfit lies crumpled red at its feet, not in a paw.
 		Assert.Equal("Outfit3_Standing", Session.Get<SpriteRenderer>("Doll_01/Rig/Body").sprite.name);

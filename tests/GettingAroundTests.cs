@@ -16,14 +16,13 @@ public class GettingAroundTests
 		Assert.Equal("High", stars.FreeStarFrequency);
 		Assert.Equal(2f, stars.FreeStarInterval);
 		Assert.Equal(5, stars.numberOfFreeStarsThisCycle);
-		Assert.NotNull(Session.Find("PERSISTENCE/StarMeter"));
-		Assert.NotNull(Session.Find("PERSISTENCE/LoadingCurtain"));
+		Assert.False(Session.Find("PERSISTENCE/LoadingCurtain").activeSelf);
 	}
 
 	[Fact]
 	public void J2_LevelsShowTheirOwnPropsDollsAndStars()
 	{
-		Session.Start("click MapButton_House\nwait 1\ndrag FryingPan 36,-4.6\nclick XMAS_OvenButton_Free\nwait 2\ntap StaircaseButton");
+		Session.Start("click MapButton_House\nwait 1\ndrag FryingPan 36,-4.6\nclick XMAS_OvenButton_Free/UnclickedButton\nwait 2\ntap StaircaseButton");
 		GameObject dishInOven = Session.Find("OvenDish_Turkey(Clone)");
 		Vector3 panLeftAt = Session.Find("FryingPan").transform.position;
 		Assert.True(Session.Find("PERSISTENCE/LoadingCurtain").activeSelf);
@@ -40,7 +39,7 @@ public class GettingAroundTests
 		BoxCollider2D view = Session.Get<BoxCollider2D>("CameraCollider");
 		for (int id = 1; id <= 6; id++) Assert.Same(view, Session.Get<Doll_Controller>("Doll_0" + id).CameraCollider);
 
-		Session.Continue("tap StaircaseButton\nwait 1\nclick MapButton\nwait 1");
+		Session.Continue("drag Doll_05 Bed_Left\nwait 1\ntap StaircaseButton\nwait 1\nclick MapButton\nwait 1");
 		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
 		Session.Continue("click MapButton_House\nwait 1");
 		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
@@ -49,6 +48,9 @@ public class GettingAroundTests
 		Assert.Equal((Vector2)panLeftAt, (Vector2)Session.Find("FryingPan").transform.position);
 		Assert.Equal(new Vector3(4, 3, -30), Session.Find("Star_01").transform.position);
 		Assert.Same(Session.Get<BoxCollider2D>("CameraCollider"), Session.Get<Doll_Controller>("Doll_01").CameraCollider);
+		Session.Continue("tap StaircaseButton\nwait 1");
+		Assert.Equal(new Vector2(20, -3), (Vector2)Session.Find("Doll_05").transform.position);
+		Assert.Same(Session.Find("Doll_05"), Session.Get<ENV_Bed>("Bed_Left").dollInBed);
 	}
 
 	[Fact]

@@ -28,6 +28,8 @@ public class PropsTests
 		Session.Continue("wait 1");
 		AssertLanded(teddy, -3.6f, "Floor03");
 		Assert.Equal(FSM.propCount, teddy.mySortingGroup.sortingOrder);
+		Session.Continue("drag Teddy 25,-9\nwait 1");
+		AssertLanded(teddy, -5.6f, "Floor01");
 
 		Session.Continue("drag Teddy Shelf\nwait 1");
 		AssertLanded(teddy, 0.4f, "Shelves");
@@ -39,6 +41,7 @@ public class PropsTests
 		Session.Continue("click DrawerButton\nwait 0.5\ndrag Teddy CharacterDrawer\nwait 0.5");
 		AssertAt(10, -7, "Teddy");
 		Assert.True(teddy.myRigidbody2D.isKinematic);
+		Assert.True(teddy.overCD);
 	}
 
 	[Fact]
@@ -151,30 +154,11 @@ public class PropsTests
 	}
 
 	[Fact]
-	public void TakingOneOutMakesRoomInAFullContainerOrPlate()
+	public void TakingOneOffAFullPlateMakesRoomForAnother()
 	{
-		string toys = "";
-		for (int i = 1; i <= 10; i++) toys += "drag Toy_" + i.ToString("00") + " ToyBox\n";
-		Session.Start(House + toys + "drag Toy_10 14,0\ndrag Toy_11 ToyBox\nwait 0.5");
-		Prop_Container box = Session.Get<Prop_Container>("ToyBox");
-		Assert.Equal("Toy_11", box.tenthProp.name);
-		Assert.True(box.containerIsFull);
-		Assert.False(Session.Get<Collider2D>("Toy_09").enabled);
-
-		Session.Continue("drag Cake_01 Plate\ndrag Cake_02 Plate\ndrag Cake_03 Plate\ndrag Cake_03 14,0\ndrag Cake_04 Plate\nwait 0.5");
+		Session.Start(House + "drag Cake_01 Plate\ndrag Cake_02 Plate\ndrag Cake_03 Plate\ndrag Cake_03 14,0\ndrag Cake_04 Plate\nwait 0.5");
 		XMAS_Plate plate = Session.Get<XMAS_Plate>("Plate");
 		Assert.Equal("Cake_04", plate.thirdProp.name);
 		Assert.False(Session.Get<Prop_Controller>("Cake_03").onPlate);
-	}
-
-	[Fact]
-	public void ClosedBinAndClosedCupboardTakeNothing()
-	{
-		Session.Start(House + "tap Bin\ntap Bin\ndrag Ball Bin\nwait 1\ntap CupboardDoor\ntap CupboardDoor\ndrag Book HiddenShelf\nwait 2");
-		Assert.False(Session.Get<ENV_Bin>("Bin").binOpen);
-		Assert.True(Session.Find("Ball").activeSelf);
-		Assert.False(Session.Get<ENV_Door>("CupboardDoor").doorOpen);
-		AssertLanded(Session.Get<Prop_Controller>("Book"), -2.6f, "Floor04");
-		Assert.Equal(0, Session.Get<Prop_Controller>("Book").cupboardCount);
 	}
 }

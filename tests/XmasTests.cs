@@ -19,16 +19,18 @@ public class XmasTests
 	[Fact]
 	public void J29_ButtonsRevealGiftBoxesThatUnwrapToPresents()
 	{
-		Session.Start(House + "click XMAS_PresentButton_Free\nwait 2.1");
+		// A running timer takes no second press, and an ad skipped meanwhile only pauses it: one box.
+		string timer = "click XMAS_PresentButton_Free/UnclickedButton\n";
+		Session.Start(House + timer + timer + "wait 0.5\nads skip\nclick XMAS_PresentButton_AdView\nwait 3");
 		XMAS_Controller gifts = Session.Get<XMAS_Controller>("XMAS_Controller");
 		Assert.True(Session.Get<SpriteRenderer>("XMAS_Present_01").enabled);
 		Assert.False(Session.Get<SpriteRenderer>("XMAS_Present_02").enabled);
 		Assert.True(Session.Find("XMAS_PresentButton_Free/UnclickedButton").activeSelf);
 
-		// Three boxes for a finished ad, none for a skipped one; the last ad finds only one box left.
-		Session.Continue("click XMAS_PresentButton_AdView\nads skip\nclick XMAS_PresentButton_AdView");
-		Assert.Equal(4, gifts.boxCounter);
+		// Three boxes for a finished ad; the last ad finds only one box left.
 		Session.Continue("ads finish\nclick XMAS_PresentButton_AdView\nwait 0.1");
+		Assert.Equal(4, gifts.boxCounter);
+		Session.Continue("click XMAS_PresentButton_AdView\nwait 0.1");
 		Assert.True(gifts.allBoxesUsed);
 		Assert.Equal(5, gifts.boxCounter);
 		Assert.All(gifts.BoxList, box => Assert.True(box.GetComponent<BoxCollider2D>().enabled));
@@ -57,21 +59,21 @@ public class XmasTests
 	[Fact]
 	public void J30_EachAdAtTheTreeLightsThePortrait()
 	{
-		string output = Session.Start(House + Repeat("tap XMAS_TreeButton", 7) + "ads fail\ntap XMAS_TreeButton");
+		string output = Session.Start(House + Repeat("tap XMAS_TreeButton", 7) + "ads fail\ntap XMAS_TreeButton\nwait 0.1");
 		XMAS_Portrait portrait = Session.Get<XMAS_Portrait>("XMAS_Portrait");
 		Assert.Contains("Ad_Fail_XmasButton", output);
 		Assert.True(portrait.Light07.enabled);
 		Assert.False(portrait.Light08.enabled);
 
-		Session.Continue("ads finish\ntap XMAS_TreeButton");
+		Session.Continue("ads finish\ntap XMAS_TreeButton\nwait 0.1");
 		Assert.True(portrait.Light08.enabled);
 		Assert.Equal("ElfPortrait", portrait.myPortraitSpriteRenderer.sprite.name);
 		Assert.Equal(new Vector3(9.5f, -4.1f, -22), Session.Find("Santa").transform.position);
-		Session.Continue("wait 2.1\n" + Repeat("tap XMAS_TreeButton", 7));
+		Session.Continue("wait 2.1\n" + Repeat("tap XMAS_TreeButton", 7) + "wait 0.1");
 		Assert.False(portrait.Light08.enabled);
 		Assert.True(portrait.Light07.enabled);
 
-		Session.Continue("tap XMAS_TreeButton");
+		Session.Continue("tap XMAS_TreeButton\nwait 0.1");
 		Assert.Equal(new Vector3(9.5f, -4.1f, -22), Session.Find("Elf").transform.position);
 		Assert.False(Session.Find("XMAS_Portrait/Lights").activeSelf);
 	}
@@ -109,8 +111,9 @@ public class XmasTests
 	public void J32_TheOvenCooksDishesAndItsAdServesPies()
 	{
 		string[] foods = { "Turkey", "Fish", "Ham", "Potatoes", "Carrots", "Greens", "Sauce", "Cake", "Pudding" };
-		Session.Start(House + "click XMAS_OvenButton_Free\nwait 1.1");
+		Session.Start(House + "click XMAS_OvenButton_Free/UnclickedButton\nclick XMAS_OvenButton_Free/UnclickedButton\nwait 1.1");
 		XMAS_Oven oven = Session.Get<XMAS_Oven>("XMAS_Oven");
+		Assert.Equal(1, oven.dishCounter);
 		XMAS_Dinner_Dish dish = Session.Get<XMAS_Dinner_Dish>("OvenDish_Turkey(Clone)");
 		Assert.Equal("OvenOpen", oven.mySpriteRenderer.sprite.name);
 		Assert.True(dish.inOven);
@@ -124,8 +127,8 @@ public class XmasTests
 
 		// Nine dishes in turn, then the first again.
 		for (int i = 1; i < 9; i++)
-			Session.Continue("click XMAS_OvenButton_Free\nwait 1.1\ndrag OvenDish_" + foods[i] + "(Clone) -8,0");
-		Session.Continue("click XMAS_OvenButton_Free\nwait 1.1");
+			Session.Continue("click XMAS_OvenButton_Free/UnclickedButton\nwait 1.1\ndrag OvenDish_" + foods[i] + "(Clone) -8,0");
+		Session.Continue("click XMAS_OvenButton_Free/UnclickedButton\nwait 1.1");
 		Assert.Equal("OvenDish_Turkey(Clone)", oven.nextDish.name);
 		Assert.True(oven.nextDish.GetComponent<XMAS_Dinner_Dish>().inOven);
 
@@ -140,7 +143,7 @@ public class XmasTests
 	[Fact]
 	public void J33_TheChristmasTVShowsAndPlaysAnAd()
 	{
-		string output = Session.Start(House + "tap XMAS_TV");
+		string output = Session.Start(House + "tap XMAS_TV\nwait 0.1");
 		Assert.Equal("XmasTVOn", Session.Get<SpriteRenderer>("XMAS_TV").sprite.name);
 		Assert.Contains("Analytics: Ad_Complete_TV", output);
 

@@ -72,10 +72,10 @@ public class Prop_DeliveryBox : MonoBehaviour
 	}
 	public void SelectNextGift()
 	{
-		nextPresent = Random.Range(0, PresentList.Count - 1);           // to set the number of presents available you changed the interval's 2nd number: presents index
+		nextPresent = Random.Range(0, PresentList.Count);           // to set the number of presents available you changed the interval's 2nd number: presents index
 		while ((nextPresent == LastFiveGifts[1]) || (nextPresent == LastFiveGifts[2]) || (nextPresent == LastFiveGifts[3]) || (nextPresent == LastFiveGifts[4]) || (nextPresent == LastFiveGifts[5]))
 		{
-			nextPresent = Random.Range(0, PresentList.Count - 1);
+			nextPresent = Random.Range(0, PresentList.Count);
 		}
 		LastFiveGifts[5] = LastFiveGifts[4];
 		LastFiveGifts[4] = LastFiveGifts[3];
