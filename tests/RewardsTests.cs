@@ -60,6 +60,18 @@ public class RewardsTests
 	}
 
 	[Fact]
+	public void AFilledMeterStartsTheNextCycleInPlaceOfTheStarsStillWaiting()
+	{
+		// One of five stars is out when the meter fills; the next cycle (four) counts it and shows three more.
+		Session.Start(House + FillMeter + "wait 20", "FreeStarFrequency=High", "FreeStarInterval=2");
+		Assert.Equal(4, Stars().numberOfFreeStarsThisCycle);
+		Assert.Equal(4, Stars().numberOfFreeStarsOnScreen);
+		int shown = 0;
+		foreach (bool available in Stars().StarAvailability.Values) if (!available) shown++;
+		Assert.Equal(4, shown);
+	}
+
+	[Fact]
 	public void J27_TVStarsFillTheMeter_ARewardAndTheNextPresentColour()
 	{
 		Session.Start(House + "tap TV");

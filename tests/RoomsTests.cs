@@ -101,6 +101,12 @@ public class RoomsTests
 		Session.Continue("ads none\nwait 0.1");
 		Assert.False(Session.Get<Button>("WashingMachineAdButton").interactable);
 		Assert.True(Session.Get<VILL_WashingMachineButton_AdView>("WashingMachineAdButton").buttonIsHidden);
+
+		// Full with five, it stays full after a level change: a sixth prop is not taken in.
+		Session.Continue("drag Toy_01 WashingMachine\ndrag Toy_02 WashingMachine\ndrag Toy_03 WashingMachine\nwait 0.5\n"
+			+ "tap StaircaseButton\nwait 1\ntap StaircaseButton\nwait 1\ndrag Toy_04 WashingMachine\nwait 1");
+		Assert.Equal(5, Session.Get<MACHINE_Container>("WashingMachine").slotsFilled);
+		Assert.False(Session.Get<Prop_Controller>("Toy_04").inMachine);
 	}
 
 	[Fact]

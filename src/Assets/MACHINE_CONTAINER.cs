@@ -32,6 +32,7 @@ public class MACHINE_Container : MonoBehaviour
   
         // set from persistence
         slotsFilled = PERSISTENCE.instance.slotsFilled;
+        containerIsFull = slotsFilled == 5;
         firstProp = PERSISTENCE.instance.firstProp;
         secondProp = PERSISTENCE.instance.secondProp;
         thirdProp = PERSISTENCE.instance.thirdProp;

@@ -43,6 +43,13 @@ public class Doll_Foot : MonoBehaviour {
 
 	}
 
+	//a foot that left one floor while still over another takes that floor again
+	void OnTriggerStay2D (Collider2D col){
+		if (!dollParent.collidingWithFloor) {
+			OnTriggerEnter2D (col);
+		}
+	}
+
 	void OnTriggerExit2D (Collider2D col){
 		// if the triggered collider has the floor layer
 		if (col.gameObject.layer == 10) {

@@ -73,7 +73,7 @@ public class Doll_Body : MonoBehaviour {
             else if (isSitting)
             {
                 mySpriteRenderer.sprite = bodyFurSitting;
-                isWearingCostume = true;
+                isWearingCostume = false;
             }
 
             //tell the arms they need to perform their logic

@@ -191,6 +191,8 @@ namespace UnityEngine
 			return StartCoroutine((IEnumerator)m.Invoke(this, null));
 		}
 
+		public void StopAllCoroutines() { coroutines.Clear(); }
+
 		public static void print(object message) { Debug.Log(message); }
 	}
 

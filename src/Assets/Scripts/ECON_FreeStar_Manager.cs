@@ -129,6 +129,7 @@ public class ECON_FreeStar_Manager : MonoBehaviour
 		CalcuateNumberOfFreeStarsToActivate();
 		DetermineWhichFreeStarsToActivate();
 
+		StopAllCoroutines();
 		StartCoroutine(DisplayFreeStars(StarsToActicate));
 	}
 

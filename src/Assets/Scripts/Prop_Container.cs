@@ -249,7 +249,7 @@ public class Prop_Container : MonoBehaviour
                         tenthProp = null;
                         slotsFilled = 9;
                         containerIsFull = false;
-                        myPropMask.enabled = true;
+                        myPropMask.enabled = false;
                         ninthProp.GetComponent<Collider2D>().enabled = true;
                     }
                     break;

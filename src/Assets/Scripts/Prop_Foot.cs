@@ -30,6 +30,13 @@ public class Prop_Foot : MonoBehaviour {
 		}
 	}
 
+	//A foot that left one floor while still over another takes that floor again.
+	void OnTriggerStay2D(Collider2D col) {
+		if (!propParent.collidingWithFloor) {
+			OnTriggerEnter2D(col);
+		}
+	}
+
 	void OnTriggerExit2D(Collider2D col) {
 		if (col.gameObject.layer == 10 || col.gameObject.layer == 9) {
 			level = 30;

@@ -63,6 +63,7 @@ public class Prop_Stackable : MonoBehaviour {
                     isStacked = false;
                     mySortingGroup.enabled = true;
                 } else if (overProp == true) {
+                    otherPropGO.GetComponentInParent<Prop_Stackable>().hasStackedProp = true;
                     if (otherPropGO == lastPropGO) {
                         ChildThisProp();
                     } else if (overProp == true && otherPropGO != lastPropGO) {

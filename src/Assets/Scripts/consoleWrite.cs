@@ -9,6 +9,11 @@ public class consoleWrite : MonoBehaviour
 		RemoteSettings.Updated += new RemoteSettings.UpdatedEventHandler(RemoteSettingsUpdated);
 	}
 
+	void OnDestroy()
+	{
+		RemoteSettings.Updated -= new RemoteSettings.UpdatedEventHandler(RemoteSettingsUpdated);
+	}
+
 	// This method will be called when remote settings are updated
 	public void RemoteSettingsUpdated()
 	{

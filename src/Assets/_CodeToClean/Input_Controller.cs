@@ -215,6 +215,7 @@ public class Input_Controller : MonoBehaviour
                         }
                         break;
 
+                    case TouchPhase.Canceled:
                     case TouchPhase.Ended:
 
                         if (touchedGameObjects[touch.fingerId] != null)
@@ -236,7 +237,7 @@ public class Input_Controller : MonoBehaviour
                                 touchedGameObjects[touch.fingerId].GetComponentInChildren<Prop_Food>().OnTouchEnded();
                             }
                         }
-                            else if (touchedGameObjects[touch.fingerId].layer == 8)
+                            else if (touchedGameObjects[touch.fingerId].layer == 8 && touch.phase == TouchPhase.Ended)
                             {
                                 touchedGameObjects[touch.fingerId].GetComponent<Tap_Controller>().OnTap();
                             }

@@ -95,16 +95,14 @@ public class XMAS_PresentButton_Free : MonoBehaviour
         if (timerPaused == false)
         {
             TimerButtonPressed(false);
+            currentAmount = 0;
+            timerRunning = false;
 
             if (!FindObjectOfType<XMAS_Controller>().allBoxesUsed)
             {
                 nextBox = FindObjectOfType<XMAS_Controller>().ReturnNextAvailableGiftBox();
                 nextBox.GetComponent<XMAS_Present>().RevealGiftBox(true);
                 Analytics.CustomEvent("Complete_TimerButton");
-
-
-                currentAmount = 0;
-                timerRunning = false;
 
                 UpdateScreen();
             }

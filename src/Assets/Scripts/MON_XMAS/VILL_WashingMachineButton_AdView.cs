@@ -95,6 +95,10 @@ public class VILL_WashingMachineButton_AdView : MonoBehaviour
             Advertisement.Show("rewardedVideo", options);
             Analytics.CustomEvent("Ad_Start_WashingMachineButton");
         }
+        else
+        {
+            MyWashingMachineDoor.ActivateDoor();
+        }
     }
 
 
@@ -110,10 +114,14 @@ public class VILL_WashingMachineButton_AdView : MonoBehaviour
             case ShowResult.Skipped:
                 Debug.Log("The ad was skipped before reaching the end.");
                 Analytics.CustomEvent("Ad_Skip_WashingMachineButton");
+                MyWashingMachineDoor.ActivateDoor();
+                buttonIsHidden = true;
                 break;
             case ShowResult.Failed:
                 Debug.LogError("The ad failed to be shown.");
                 Analytics.CustomEvent("Ad_Fail_WashingMachineButton");
+                MyWashingMachineDoor.ActivateDoor();
+                buttonIsHidden = true;
                 break;
         }
     }

@@ -219,7 +219,7 @@ public class Prop_Accessory : MonoBehaviour
                 {
                     if (accessoryDirection == ENV_Bed.bedDirection.left)
                     {
-                        transform.position = new Vector3(transform.parent.position.x - beardOffset.y, transform.parent.position.y, transform.parent.position.z - 2f);
+                        transform.position = new Vector3(transform.parent.position.x - beardOffset.y, transform.parent.position.y + beardOffset.x, transform.parent.position.z - 2f);
                     }
                     else if (accessoryDirection == ENV_Bed.bedDirection.right)
                     {
@@ -257,7 +257,7 @@ public class Prop_Accessory : MonoBehaviour
                 {
                     if (accessoryDirection == ENV_Bed.bedDirection.left)
                     {
-                        transform.position = new Vector3(transform.parent.position.x - beardOffsetBunny.y, transform.parent.position.y, transform.parent.position.z - 2f);
+                        transform.position = new Vector3(transform.parent.position.x - beardOffsetBunny.y, transform.parent.position.y + beardOffsetBunny.x, transform.parent.position.z - 2f);
                     }
                     else if (accessoryDirection == ENV_Bed.bedDirection.right)
                     {

@@ -116,7 +116,7 @@ public class Prop_Bottle : MonoBehaviour
     private IEnumerator RotateBottle(float overTime, float targetRotation)
     {
         float startTime = Time.time;
-        Quaternion rotationStart = this.transform.localRotation;
+        Quaternion rotationStart = this.transform.rotation;
         Quaternion rotationEnd = Quaternion.Euler(0f, 0f, targetRotation);
 
         while (Time.time < startTime + overTime)

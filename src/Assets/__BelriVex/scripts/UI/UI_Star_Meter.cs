@@ -251,6 +251,9 @@ public class UI_Star_Meter : MonoBehaviour {
 		Star03.SetActive(false);
 		Star04.SetActive(false);
 		Star05.SetActive(false);
+		Star06.SetActive(false);
+		Star07.SetActive(false);
+		Star08.SetActive(false);
 
 		presentImageCount++;
 		if(presentImageCount == 1)
