@@ -4,7 +4,7 @@ public class Doll_Foot : MonoBehaviour {
     public Vector3 floorColliderVector;
 	public Doll_Controller dollParent;
 	public int level;
-	public ENV_FloorCollider.FloorCollidesWith x;
+	public ENV_FloorCollider.FloorCollidesWith collidesWith;
 	int counter;
 
 	void Awake()
@@ -22,7 +22,7 @@ public class Doll_Foot : MonoBehaviour {
 			// store the level value of the collided floor
 			if (col.gameObject.GetComponent<ENV_FloorCollider> ()) {
 				level = col.gameObject.GetComponent<ENV_FloorCollider> ().floorColliderLevel;
-				x = col.gameObject.GetComponent<ENV_FloorCollider> ().collidesWith;
+				collidesWith = col.gameObject.GetComponent<ENV_FloorCollider> ().collidesWith;
 			}
 
             floorColliderVector = col.gameObject.transform.position;
@@ -30,7 +30,7 @@ public class Doll_Foot : MonoBehaviour {
             dollParent.collidingWithFloor = true;
 			// set collider level on parent
 			dollParent.FloorLayer = level;
-			dollParent.FloorCollisionEnum = x;
+			dollParent.FloorCollisionEnum = collidesWith;
             dollParent.floorVector = floorColliderVector;
 
 			if (col.gameObject.tag == "Staircase") {
@@ -38,7 +38,7 @@ public class Doll_Foot : MonoBehaviour {
 				
 			}
 
-			dollParent.SetFloorLayer (x);
+			dollParent.SetFloorLayer (collidesWith);
 		}
 
 	}

@@ -95,11 +95,11 @@ public class ECON_StarGameObject : MonoBehaviour
 	// Use IEnum to scale in star gradually
 	IEnumerator ShowFreeStar()
 	{
-		float shrinktime = 1f;
+		float growTime = 1f;
 		float startTime = Time.time; // Records the start time
-		while (Time.time < startTime + shrinktime)
+		while (Time.time < startTime + growTime)
 		{
-			transform.localScale = Vector3.Lerp(Vector3.zero, Vector3.one, (Time.time - startTime) / shrinktime);			
+			transform.localScale = Vector3.Lerp(Vector3.zero, Vector3.one, (Time.time - startTime) / growTime);			
 			yield return null;
 		}
 		transform.localScale = Vector3.one;

@@ -79,7 +79,7 @@ public class ENV_KitchenRollHolder : MonoBehaviour
 		}
 	}
 
-	public void DispenseSheetOfToiletPaper()
+	public void DispenseSheetOfKitchenPaper()
 	{		
 		sheetsRemaining -- ;
 		// Instantiate a sheet of kitchen paper and add it to the props

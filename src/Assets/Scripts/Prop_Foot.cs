@@ -4,7 +4,7 @@ public class Prop_Foot : MonoBehaviour {
 	public Vector3 floorColliderVector;
 	public Prop_Controller propParent;
 	public int level;
-	public ENV_FloorCollider.FloorCollidesWith x;
+	public ENV_FloorCollider.FloorCollidesWith collidesWith;
 	public BoxCollider2D mycollider;
 
 	void Awake () {
@@ -18,14 +18,14 @@ public class Prop_Foot : MonoBehaviour {
 				//All of this code below sets the X favours for collision checking on multicollider objects.
 				if (col.gameObject.GetComponent<ENV_FloorCollider>()) { //eg. Rug, Window Ledge
 					level = col.gameObject.GetComponent<ENV_FloorCollider>().floorColliderLevel; //level colliders to adjust smooth swapping between layers
-					x = col.gameObject.GetComponent<ENV_FloorCollider>().collidesWith; //decides whether it's a wall or floor collision
+					collidesWith = col.gameObject.GetComponent<ENV_FloorCollider>().collidesWith; //decides whether it's a wall or floor collision
 				}
 				floorColliderVector = col.gameObject.transform.position;
 				propParent.collidingWithFloor = true;
 				propParent.FloorLayer = level; //sets level which prop should drop to if leaving this collider
-				propParent.FloorCollisionEnum = x;
+				propParent.FloorCollisionEnum = collidesWith;
 				propParent.floorVector = floorColliderVector;
-				propParent.SetFloorLayer(x);
+				propParent.SetFloorLayer(collidesWith);
 			}
 		}
 	}

@@ -19,7 +19,7 @@ public class Prop_KitchenPaper_Sheet : MonoBehaviour
 
 			if(ENV_KitchenRollHolder.instance != null && !ENV_KitchenRollHolder.instance.empty)
 			{
-				ENV_KitchenRollHolder.instance.DispenseSheetOfToiletPaper();
+				ENV_KitchenRollHolder.instance.DispenseSheetOfKitchenPaper();
 			}
 		}
 	}

@@ -84,33 +84,33 @@ public class PERSIST_Doll_06 : MonoBehaviour
 
 				if (SceneManager.GetActiveScene().buildIndex == 1)                        // to 1 preset
 				{
-					Vector3 help = this.transform.position;
+					Vector3 currentPosition = this.transform.position;
 					switch (MyDoll.FloorLayer)
 					{
 						case 54:
-							transform.position = new Vector3(help.x - 7.82f, 0.56f, -3);
+							transform.position = new Vector3(currentPosition.x - 7.82f, 0.56f, -3);
 							break;
 						case 55:
-							transform.position = new Vector3(help.x - 8.42f, -0.39f, -3);
+							transform.position = new Vector3(currentPosition.x - 8.42f, -0.39f, -3);
 							break;
 						case 56:
-							transform.position = new Vector3(help.x - 9.05f, -1.53f, -3);
+							transform.position = new Vector3(currentPosition.x - 9.05f, -1.53f, -3);
 							break;
 					}
 				}
 				else if (SceneManager.GetActiveScene().buildIndex == 2)                   //  to presets
 				{
-					Vector3 help = this.transform.position;
+					Vector3 currentPosition = this.transform.position;
 					switch (MyDoll.FloorLayer)
 					{
 						case 54:
-							transform.position = new Vector3(help.x + 7.82f, -1.34f, -3);
+							transform.position = new Vector3(currentPosition.x + 7.82f, -1.34f, -3);
 							break;
 						case 55:
-							transform.position = new Vector3(help.x + 8.42f, -1.86f, -3);
+							transform.position = new Vector3(currentPosition.x + 8.42f, -1.86f, -3);
 							break;
 						case 56:
-							transform.position = new Vector3(help.x + 9.05f, -2.34f, -3);
+							transform.position = new Vector3(currentPosition.x + 9.05f, -2.34f, -3);
 							break;
 					}
 				}

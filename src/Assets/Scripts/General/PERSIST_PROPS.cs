@@ -47,14 +47,14 @@ public class PERSIST_PROPS : MonoBehaviour
 		{
 			foreach (GameObject obj in allProps)
 			{
-				obj.GetComponent<Prop_Controller>().SAMURAIkitty();
+				obj.GetComponent<Prop_Controller>().UpdatePropVisibility();
 			}
 		}
 		else if (SceneManager.GetActiveScene().buildIndex == 2) // play Level_02 ----
 		{
 			foreach (GameObject obj in allProps)
 			{
-				obj.GetComponent<Prop_Controller>().SAMURAIkitty();
+				obj.GetComponent<Prop_Controller>().UpdatePropVisibility();
 
 			}
 		}

@@ -22,9 +22,9 @@ public class UI_Reward_Meter : MonoBehaviour
     public Button myButton;
 
 
-    public void UpdateRewardMeterBounce(bool panelVisible)
+    public void UpdateRewardMeterBounce(bool startBouncing)
     {
-        if (panelVisible)
+        if (startBouncing)
         {
             myAnimator.SetTrigger("startlooping");
             myButton.interactable = true;

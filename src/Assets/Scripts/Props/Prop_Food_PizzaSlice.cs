@@ -38,7 +38,7 @@ public class Prop_Food_PizzaSlice : MonoBehaviour
 			PERSIST_PROPS.instance.allProps.Add(gameObject);
 			GetComponentInChildren<SpriteRenderer>().enabled = true;
 			inPizzaBox = false;
-			GetComponent<Prop_Controller>().boolFlag = false;
+			GetComponent<Prop_Controller>().isBeingDropped = false;
 		}
 	}
 	//this function takes care of placing a new clone into the box when the current prefab was selected

@@ -46,31 +46,31 @@ public class UI_CharacterDrawer_Slot : MonoBehaviour {
 	public Doll_Controller tab07Doll;
 
 
-	public void UpdateDollOccupancy (bool x, int thisDollsTabNumber)
+	public void UpdateDollOccupancy (bool isOccupied, int thisDollsTabNumber)
     {
         switch (thisDollsTabNumber)
         {
 
             case 1:
-                isOccupiedOnTab01 = x;
+                isOccupiedOnTab01 = isOccupied;
                 break;
             case 2:
-                isOccupiedOnTab02 = x;
+                isOccupiedOnTab02 = isOccupied;
                 break;
             case 3:
-                isOccupiedOnTab03 = x;
+                isOccupiedOnTab03 = isOccupied;
                 break;
             case 4:
-                isOccupiedOnTab04 = x;
+                isOccupiedOnTab04 = isOccupied;
                 break;
             case 5:
-                isOccupiedOnTab05 = x;
+                isOccupiedOnTab05 = isOccupied;
                 break;
             case 6:
-                isOccupiedOnTab06 = x;
+                isOccupiedOnTab06 = isOccupied;
                 break;
             case 7:
-                isOccupiedOnTab07 = x;
+                isOccupiedOnTab07 = isOccupied;
                 break;
                 
             default:

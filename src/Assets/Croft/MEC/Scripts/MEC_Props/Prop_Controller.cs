@@ -79,7 +79,7 @@ public class Prop_Controller : MonoBehaviour
 	public int FloorLayer;
 	public ENV_FloorCollider.FloorCollidesWith FloorCollisionEnum;
 	public int myOrderInLayer; 
-	public bool boolFlag;
+	public bool isBeingDropped;
 	public delegate void SortingGroupAdjustment ();
 	
 	static public event SortingGroupAdjustment OnPropSortingGroupIncrement; 
@@ -138,7 +138,7 @@ public class Prop_Controller : MonoBehaviour
 	}
 	
 	//##UPDATE PROP VISBILITY ON SAVE / RESET ## 
-	public void SAMURAIkitty()
+	public void UpdatePropVisibility()
 	{
 		if(!isChildedToDoll)
 		{
@@ -244,7 +244,7 @@ public class Prop_Controller : MonoBehaviour
 		mySortingGroup.sortingOrder = myOrderInLayer; //<<Adjusts our sorting position on the Z.
 		//Move the prop back slightly
 		transform.position = new Vector3(transform.position.x, transform.position.y, Mathf.Floor(transform.position.z) - ((float)myOrderInLayer / 100));
-		boolFlag = true; //<<ensure only the prop we are dropping has this flag changed at this stage. Otherwise other existing props will get shuffled.
+		isBeingDropped = true; //<<ensure only the prop we are dropping has this flag changed at this stage. Otherwise other existing props will get shuffled.
 		
 		//<!--------READJUST THE POSITION IN TH ORDER IN LAYER IF OTHER PROPS ARE BEING DROPPED ABOVE THEM.-------->
 		
@@ -253,12 +253,12 @@ public class Prop_Controller : MonoBehaviour
 			OnPropSortingGroupIncrement(); //<<We are invoking this call only on other existing props so they can push themselves away from the current prop.
 		}
 		
-		boolFlag = false;
+		isBeingDropped = false;
 	}
 	
 	public void ReducePositionInOrderInLayer()
 	{
-		if(!boolFlag) //bool used to ensure that this only runs on all PROPS that are NOT the one we have selected.
+		if(!isBeingDropped) //bool used to ensure that this only runs on all PROPS that are NOT the one we have selected.
 		{
 			if(myOrderInLayer > 0)
 			{
