@@ -248,8 +248,7 @@ public static partial class Scenes
 		starMeter.Star05 = meterStars[4]; starMeter.Star06 = meterStars[5]; starMeter.Star07 = meterStars[6]; starMeter.Star08 = meterStars[7];
 		starMeter.BigStar = Obj("BigStar", meter.transform, 8, -6, 0);
 		starMeter.BigStar.SetActive(false);
-		Button tvStar = UIButton("TVStar", screen02.transform, () => starMeter.AddStarToMeterFromTV());
-		starMeter.TVStar = tvStar.gameObject;
+		starMeter.TVStar = UIButton("TVStar", screen02.transform, () => starMeter.AddStarToMeterFromTV()).gameObject;
 		starMeter.Screen01 = screen01;
 		starMeter.Screen02 = screen02;
 		starMeter.TV_FullScreenPanel = panel;

@@ -17,14 +17,12 @@ public static partial class Scenes
 
 	static partial void RewardsHouse()
 	{
-		PERSIST_PROPS keeper = House;
-
 		// The delivery box opens to one of its presents.
 		Prop_DeliveryBox delivery = PrefabProp("DeliveryBox", "DeliveryBox").gameObject.AddComponent<Prop_DeliveryBox>();
 		DeliveryParts(delivery.gameObject, out delivery.LargeCollider, out delivery.mySpriteRenderer, out delivery.myPE, out delivery.mySE);
 		delivery.propsParent = House.transform;
 		for (int i = 0; i < 8; i++) delivery.PresentList.Add(PrefabProp("Present_0" + (i + 1)).gameObject);
-		keeper.DeliveryBox = delivery.gameObject;
+		House.DeliveryBox = delivery.gameObject;
 
 		// The pizza box opens to an open box with its slices.
 		Prop_PizzaBox_Open open = PrefabProp("PizzaBox_Open").gameObject.AddComponent<Prop_PizzaBox_Open>();
@@ -46,13 +44,13 @@ public static partial class Scenes
 		Prop_PizzaBox_Closed pizza = PrefabProp("PizzaBox", "PizzaBox").gameObject.AddComponent<Prop_PizzaBox_Closed>();
 		DeliveryParts(pizza.gameObject, out pizza.LargeCollider, out pizza.mySpriteRenderer, out pizza.myPE, out pizza.mySE);
 		pizza.openPizzaBox = open.gameObject;
-		keeper.pizzaBox = pizza.gameObject;
+		House.pizzaBox = pizza.gameObject;
 
 		// The grocery bag spills its groceries.
 		Prop_GroceryBag bag = PrefabProp("GroceryBag", "GroceryBag").gameObject.AddComponent<Prop_GroceryBag>();
 		DeliveryParts(bag.gameObject, out bag.LargeCollider, out bag.mySpriteRenderer, out bag.myPE, out bag.mySE);
 		foreach (string grocery in new[] { "Milk", "Bread", "Carrot" }) bag.groceryList.Add(Food(PrefabProp(grocery, "Food")));
-		keeper.groceryBag = bag.gameObject;
+		House.groceryBag = bag.gameObject;
 	}
 
 	// A delivery arrives big (its large collider over the doorstep) with its wrapping hidden.

@@ -59,7 +59,7 @@ public class MACHINE_Container : MonoBehaviour
                         slotsFilled = 1;
                         PERSISTENCE.instance.slotsFilled = 1;
                         GObeingAdded.transform.localPosition = new Vector3(66.2f, -2.8f, -1f);
-                        GObeingAdded.GetComponent<BoxCollider2D>().size = new Vector2(myBoxCollider2D.size.x, myBoxCollider2D.size.y);
+                        GObeingAdded.GetComponent<BoxCollider2D>().size = myBoxCollider2D.size;
                         GObeingAdded.GetComponent<BoxCollider2D>().offset = new Vector2(myBoxCollider2D.offset.x + 0.4f, myBoxCollider2D.offset.y + 1f);
                     }
                     break;
@@ -71,7 +71,7 @@ public class MACHINE_Container : MonoBehaviour
                     PERSISTENCE.instance.slotsFilled = 2;
                     GObeingAdded.transform.localPosition = new Vector3(66.6f, -2.8f, -2f);
                     firstProp.GetComponent<Collider2D>().enabled = false;
-                    GObeingAdded.GetComponent<BoxCollider2D>().size = new Vector2(myBoxCollider2D.size.x, myBoxCollider2D.size.y);
+                    GObeingAdded.GetComponent<BoxCollider2D>().size = myBoxCollider2D.size;
                     GObeingAdded.GetComponent<BoxCollider2D>().offset = new Vector2(myBoxCollider2D.offset.x, myBoxCollider2D.offset.y + 1f);
                     break;
 
@@ -82,7 +82,7 @@ public class MACHINE_Container : MonoBehaviour
                     PERSISTENCE.instance.slotsFilled = 3;
                     GObeingAdded.transform.localPosition = new Vector3(67f, -2.8f, -3f);
                     secondProp.GetComponent<Collider2D>().enabled = false;
-                    GObeingAdded.GetComponent<BoxCollider2D>().size = new Vector2(myBoxCollider2D.size.x, myBoxCollider2D.size.y);
+                    GObeingAdded.GetComponent<BoxCollider2D>().size = myBoxCollider2D.size;
                     GObeingAdded.GetComponent<BoxCollider2D>().offset = new Vector2(myBoxCollider2D.offset.x - 0.4f, myBoxCollider2D.offset.y + 1f);
                     break;
 
@@ -93,7 +93,7 @@ public class MACHINE_Container : MonoBehaviour
                     PERSISTENCE.instance.slotsFilled = 4;
                     GObeingAdded.transform.localPosition = new Vector3(66.2f, -2.8f, -4f);
                     thirdProp.GetComponent<Collider2D>().enabled = false;
-                    GObeingAdded.GetComponent<BoxCollider2D>().size = new Vector2(myBoxCollider2D.size.x, myBoxCollider2D.size.y);
+                    GObeingAdded.GetComponent<BoxCollider2D>().size = myBoxCollider2D.size;
                     GObeingAdded.GetComponent<BoxCollider2D>().offset = new Vector2(myBoxCollider2D.offset.x + 0.4f, myBoxCollider2D.offset.y + 1f);
                     break;
 
@@ -104,7 +104,7 @@ public class MACHINE_Container : MonoBehaviour
                     PERSISTENCE.instance.slotsFilled = 5;
                     GObeingAdded.transform.localPosition = new Vector3(66.6f, -2.8f, -5f);
                     fourthProp.GetComponent<Collider2D>().enabled = false;
-                    GObeingAdded.GetComponent<BoxCollider2D>().size = new Vector2(myBoxCollider2D.size.x, myBoxCollider2D.size.y);
+                    GObeingAdded.GetComponent<BoxCollider2D>().size = myBoxCollider2D.size;
                     GObeingAdded.GetComponent<BoxCollider2D>().offset = new Vector2(myBoxCollider2D.offset.x, myBoxCollider2D.offset.y + 1f);
                     containerIsFull = true;
                     break;

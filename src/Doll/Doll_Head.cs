@@ -56,7 +56,7 @@ public class Doll_Head : MonoBehaviour {
 
     IEnumerator PauseBetweenBlinks()
     {
-        yield return new WaitForSeconds((float)timeStep);
+        yield return new WaitForSeconds(timeStep);
         Blink();
     }
 

@@ -48,9 +48,7 @@ public class ECON_StarGameObject : MonoBehaviour
 
 	public void PositionStarOnScene(Scene scene, LoadSceneMode mode)
 	{
-		Scene currentScene = SceneManager.GetActiveScene();
-
-		switch (currentScene.buildIndex)
+		switch (SceneManager.GetActiveScene().buildIndex)
 		{
 			case 1:
 				this.transform.position = FirstFloorPosition;

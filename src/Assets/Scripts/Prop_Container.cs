@@ -42,7 +42,7 @@ public class Prop_Container : MonoBehaviour
                     firstProp = GObeingAdded;
                     slotsFilled = 1;
                     GObeingAdded.transform.localPosition = new Vector3(-0.4f, 0.6f, -1);
-                    GObeingAdded.GetComponent<BoxCollider2D>().size = new Vector2(myBoxCollider2D.size.x, myBoxCollider2D.size.y);
+                    GObeingAdded.GetComponent<BoxCollider2D>().size = myBoxCollider2D.size;
                     GObeingAdded.GetComponent<BoxCollider2D>().offset = new Vector2(myBoxCollider2D.offset.x + 0.4f, myBoxCollider2D.offset.y - 0.6f);
                     break;
 
@@ -52,7 +52,7 @@ public class Prop_Container : MonoBehaviour
 
                     GObeingAdded.transform.localPosition = new Vector3(0f, 0.6f, -2);
                     firstProp.GetComponent<Collider2D>().enabled = false;
-                    GObeingAdded.GetComponent<BoxCollider2D>().size = new Vector2(myBoxCollider2D.size.x, myBoxCollider2D.size.y);
+                    GObeingAdded.GetComponent<BoxCollider2D>().size = myBoxCollider2D.size;
                     GObeingAdded.GetComponent<BoxCollider2D>().offset = new Vector2(myBoxCollider2D.offset.x, myBoxCollider2D.offset.y - 0.6f);
                     break;
 
@@ -62,7 +62,7 @@ public class Prop_Container : MonoBehaviour
 
                     GObeingAdded.transform.localPosition = new Vector3(0.4f, 0.6f, -3);
                     secondProp.GetComponent<Collider2D>().enabled = false;
-                    GObeingAdded.GetComponent<BoxCollider2D>().size = new Vector2(myBoxCollider2D.size.x, myBoxCollider2D.size.y);
+                    GObeingAdded.GetComponent<BoxCollider2D>().size = myBoxCollider2D.size;
                     GObeingAdded.GetComponent<BoxCollider2D>().offset = new Vector2(myBoxCollider2D.offset.x - 0.4f, myBoxCollider2D.offset.y - 0.6f);
                     break;
 
@@ -72,7 +72,7 @@ public class Prop_Container : MonoBehaviour
 
                     GObeingAdded.transform.localPosition = new Vector3(-0.4f, 0.4f, -4);
                     thirdProp.GetComponent<Collider2D>().enabled = false;
-                    GObeingAdded.GetComponent<BoxCollider2D>().size = new Vector2(myBoxCollider2D.size.x, myBoxCollider2D.size.y);
+                    GObeingAdded.GetComponent<BoxCollider2D>().size = myBoxCollider2D.size;
                     GObeingAdded.GetComponent<BoxCollider2D>().offset = new Vector2(myBoxCollider2D.offset.x + 0.4f, myBoxCollider2D.offset.y - 0.4f);
                     break;
 
@@ -82,7 +82,7 @@ public class Prop_Container : MonoBehaviour
 
                     GObeingAdded.transform.localPosition = new Vector3(0f, 0.3f, -5);
                     fourthProp.GetComponent<Collider2D>().enabled = false;
-                    GObeingAdded.GetComponent<BoxCollider2D>().size = new Vector2(myBoxCollider2D.size.x, myBoxCollider2D.size.y);
+                    GObeingAdded.GetComponent<BoxCollider2D>().size = myBoxCollider2D.size;
                     GObeingAdded.GetComponent<BoxCollider2D>().offset = new Vector2(myBoxCollider2D.offset.x, myBoxCollider2D.offset.y - 0.3f);
                     break;
 
@@ -92,7 +92,7 @@ public class Prop_Container : MonoBehaviour
 
                     GObeingAdded.transform.localPosition = new Vector3(0.4f, 0.4f, -6);
                     fifthProp.GetComponent<Collider2D>().enabled = false;
-                    GObeingAdded.GetComponent<BoxCollider2D>().size = new Vector2(myBoxCollider2D.size.x, myBoxCollider2D.size.y);
+                    GObeingAdded.GetComponent<BoxCollider2D>().size = myBoxCollider2D.size;
                     GObeingAdded.GetComponent<BoxCollider2D>().offset = new Vector2(myBoxCollider2D.offset.x - 0.4f, myBoxCollider2D.offset.y - 0.4f);
                     break;
 
@@ -102,7 +102,7 @@ public class Prop_Container : MonoBehaviour
 
                     GObeingAdded.transform.localPosition = new Vector3(0.2f, 0.4f, -7);
                     sixthProp.GetComponent<Collider2D>().enabled = false;
-                    GObeingAdded.GetComponent<BoxCollider2D>().size = new Vector2(myBoxCollider2D.size.x, myBoxCollider2D.size.y);
+                    GObeingAdded.GetComponent<BoxCollider2D>().size = myBoxCollider2D.size;
                     GObeingAdded.GetComponent<BoxCollider2D>().offset = new Vector2(myBoxCollider2D.offset.x - 0.2f, myBoxCollider2D.offset.y - 0.4f);
                     break;
 
@@ -112,7 +112,7 @@ public class Prop_Container : MonoBehaviour
 
                     GObeingAdded.transform.localPosition = new Vector3(-0.4f, 0.2f, -8);
                     seventhProp.GetComponent<Collider2D>().enabled = false;
-                    GObeingAdded.GetComponent<BoxCollider2D>().size = new Vector2(myBoxCollider2D.size.x, myBoxCollider2D.size.y);
+                    GObeingAdded.GetComponent<BoxCollider2D>().size = myBoxCollider2D.size;
                     GObeingAdded.GetComponent<BoxCollider2D>().offset = new Vector2(myBoxCollider2D.offset.x + 0.4f, myBoxCollider2D.offset.y - 0.2f);
                     break;
 
@@ -122,7 +122,7 @@ public class Prop_Container : MonoBehaviour
 
                     GObeingAdded.transform.localPosition = new Vector3(0f, 0.2f, -9);
                     eightProp.GetComponent<Collider2D>().enabled = false;
-                    GObeingAdded.GetComponent<BoxCollider2D>().size = new Vector2(myBoxCollider2D.size.x, myBoxCollider2D.size.y);
+                    GObeingAdded.GetComponent<BoxCollider2D>().size = myBoxCollider2D.size;
                     GObeingAdded.GetComponent<BoxCollider2D>().offset = new Vector2(myBoxCollider2D.offset.x, myBoxCollider2D.offset.y - 0.2f);
                     break;
 
@@ -132,7 +132,7 @@ public class Prop_Container : MonoBehaviour
 
                     GObeingAdded.transform.localPosition = new Vector3(0.4f, 0.2f, -10);
                     ninthProp.GetComponent<Collider2D>().enabled = false;
-                    GObeingAdded.GetComponent<BoxCollider2D>().size = new Vector2(myBoxCollider2D.size.x, myBoxCollider2D.size.y);
+                    GObeingAdded.GetComponent<BoxCollider2D>().size = myBoxCollider2D.size;
                     GObeingAdded.GetComponent<BoxCollider2D>().offset = new Vector2(myBoxCollider2D.offset.x - 0.4f, myBoxCollider2D.offset.y - 0.2f);
                     containerIsFull = true;
                     myPropMask.enabled = true;

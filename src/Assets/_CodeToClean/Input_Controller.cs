@@ -189,7 +189,7 @@ public class Input_Controller : MonoBehaviour
 
                                 newGOcenter.z = -3;
 
-                                    touchedGameObjects[touch.fingerId].transform.position = new Vector3(newGOcenter.x, newGOcenter.y, newGOcenter.z);
+                                    touchedGameObjects[touch.fingerId].transform.position = newGOcenter;
 
                             }
                         }

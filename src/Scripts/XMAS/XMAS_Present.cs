@@ -48,7 +48,7 @@ public class XMAS_Present : MonoBehaviour
         RevealGiftBox(false);
         GiftGlow_PE.Play();
         myXMASController.SelectNextGift();
-        newGift = (GameObject)Instantiate(myXMASController.PresentList[myXMASController.nextPresent], transform.position, Quaternion.identity);
+        newGift = Instantiate(myXMASController.PresentList[myXMASController.nextPresent], transform.position, Quaternion.identity);
         newGift.GetComponent<Prop_Controller>().presentSlot = this.gameObject;
 
     }

@@ -75,8 +75,7 @@ public class PERSISTENCE : MonoBehaviour
 	}
 	private void PressButton()
 	{
-		MON_Ads AdObject = FindObjectOfType<MON_Ads>();
-		AdObject.ShowRewardedAd();
+		FindObjectOfType<MON_Ads>().ShowRewardedAd();
 	}
 	private void Awake()
 	{

@@ -69,7 +69,7 @@ public class XMAS_Dinner_Serving : MonoBehaviour
     {
         if(ServingDish)
         {
-           ServingDish.transform.gameObject.GetComponent<XMAS_Dinner_Dish>().CheckIfDishIsEmpty();
+           ServingDish.gameObject.GetComponent<XMAS_Dinner_Dish>().CheckIfDishIsEmpty();
         }
         
     }

@@ -59,7 +59,7 @@ public class Prop_Food_PizzaSlice : MonoBehaviour
 	{
 		if (PizzaBox)
 		{
-			PizzaBox.transform.gameObject.GetComponent<Prop_PizzaBox_Open>().CheckIfPizzaIsFinished();
+			PizzaBox.gameObject.GetComponent<Prop_PizzaBox_Open>().CheckIfPizzaIsFinished();
 		}
 	}
 }

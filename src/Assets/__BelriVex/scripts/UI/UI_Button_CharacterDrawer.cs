@@ -6,8 +6,7 @@ public class UI_Button_CharacterDrawer : MonoBehaviour {
 
 	public void MoveButtonUp()
     {
-		Vector3 moveUpTo = new Vector3(transform.position.x, transform.position.y + moveUpBy, transform.position.z);
-		transform.position = moveUpTo;
+		transform.position = new Vector3(transform.position.x, transform.position.y + moveUpBy, transform.position.z);
 	}
 
 

@@ -186,7 +186,7 @@ public class Prop_Controller : MonoBehaviour
 
 	void Awake()
 	{
-		myFoot = (GetComponentInChildren<Prop_Foot>()as Prop_Foot).gameObject;
+		myFoot = GetComponentInChildren<Prop_Foot>().gameObject;
 		myBoxCollider2D = GetComponent<BoxCollider2D>();
 		//Get the Sorting Group Component.
 		if(GetComponentInChildren<SortingGroup>())
@@ -226,9 +226,7 @@ public class Prop_Controller : MonoBehaviour
 
         if(propSavedState.isBeingHeld)
         {
-			var arr = FindObjectsOfType(typeof(Doll_Controller)) as Doll_Controller[];
-
-			foreach(Doll_Controller doll in arr)
+			foreach(Doll_Controller doll in FindObjectsOfType(typeof(Doll_Controller)) as Doll_Controller[])
 			{
 	            if(doll.dollID == propSavedState.dollBeingHeldBy)
 	            {
@@ -1319,8 +1317,7 @@ public class Prop_Controller : MonoBehaviour
 								
 					if(transform.parent.parent.parent.GetComponent<Doll_Controller>().isInCD)
 					{				
-						Vector3 newScale = new Vector3(0.8f, 0.8f, 0.8f);
-						transform.localScale = newScale;
+						transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
 						print("Scaling for CD");
 					}
 						
@@ -1345,9 +1342,7 @@ public class Prop_Controller : MonoBehaviour
 	#region OnDroppedOverCD
 	IEnumerator OnDroppedOverCD()
 	{
-		Vector3 newV3 = new Vector3(transform.position.x, -7);
-
-		StartCoroutine(MoveProp(transform.position, newV3, 0.2f, false, 0f)); //<<Move the prop somewhere within our bounds.
+		StartCoroutine(MoveProp(transform.position, new Vector3(transform.position.x, -7), 0.2f, false, 0f)); //<<Move the prop somewhere within our bounds.
 		yield return new WaitForSeconds(0.2f);
 	}
 
