@@ -17,7 +17,7 @@ public static partial class Scenes
 		Engine.SceneBuilders[2] = () => BuildLevel(2);
 	}
 
-	// Each job group adds its own objects through these: the house's once (persistent props and
+	// Each Scenes*.cs file adds its own objects through these: the house's once (persistent props and
 	// prefabs, under PROPS), the level's on every load of scene 1 or 2.
 	static partial void PropsHouse();
 	static partial void PropsLevel(int level);

@@ -1,4 +1,4 @@
-// Dolls (J11-J16): the meter stars that blink; a trolley, a hat and glasses to
+// Dolls: the meter stars that blink; a trolley, a hat and glasses to
 // wear to bed (house props); the floor mask and a chair on level 1, a left and a right bed on level 2.
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Dress and care (J17-J22): costumes, hats, glasses and a beard, food, a bottle and glasses to
+// Dress and care: costumes, hats, glasses and a beard, food, a bottle and glasses to
 // pour and drink, shampoo and perfume. All persistent props on level 1 (x 30..40), to be dropped
 // on the dolls standing at x 22..28.
 using UnityEngine;

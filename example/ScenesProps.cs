@@ -1,4 +1,4 @@
-// Props (J5-J10): props to drag, hand to a paw, stack, put away, throw away and take from their
+// Props: props to drag, hand to a paw, stack, put away, throw away and take from their
 // dispensers. Level 1 (x 0..18): the props, a shelf, a cupboard with a hidden shelf, the bin and the
 // kitchen roll holder; level 2 (x 0..18): the toilet, its paper and two toilet roll holders.
 using UnityEngine;
@@ -7,16 +7,16 @@ public static partial class Scenes
 {
 	static partial void PropsHouse()
 	{
-		// Drag and drop (J5) and a doll's paw (J6).
+		// Drag and drop, and a doll's paw.
 		HouseProp("Teddy", 1, FloorY(2), 1);
 		HouseProp("Ball", 2.5f, FloorY(2), 1);
 		HouseProp("Book", 4, FloorY(2), 1);
 
-		// Stacking (J7): the cup sits on the saucer.
+		// Stacking: the cup sits on the saucer.
 		Stackable(HouseProp("Cup", 5.5f, FloorY(2), 1), false, true).myStackOffset = new Vector3(0, 0.3f, -0.5f);
 		Stackable(HouseProp("Saucer", 7, FloorY(2), 1), true, false).otherPropStackOffset = new Vector3(0, 0.5f, 0);
 
-		// Containers (J8): a toy box with ten slots (its mask turns on when full) and eleven toys,
+		// Containers: a toy box with ten slots (its mask turns on when full) and eleven toys,
 		// a plate with three food slots and four cakes, a shopping bag that spills when its handle is tapped.
 		Prop_Controller box = HouseProp("ToyBox", 9, FloorY(2), 1, "Container");
 		GameObject mask = Obj("PropMask", box.transform, 0, 0.3f, 0.5f);
@@ -41,7 +41,7 @@ public static partial class Scenes
 		bag.itemCount = 2;
 		Tappable("Handle", bag.transform, 0, 0.35f, 0.8f, 0.3f, t => t.triggerOpenBag = true);
 
-		// Dispensers (J10): a candy in its jar (a clone stays behind), a present in a stocking, the kitchen
+		// Dispensers: a candy in its jar (a clone stays behind), a present in a stocking, the kitchen
 		// roll holder (a singleton of its own) with its first sheet and a new roll; their sprites show once taken.
 		Prop_Controller candy = HouseProp("Candy", 13, FloorY(2), 1);
 		candy.isCandy = true;

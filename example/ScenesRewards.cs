@@ -1,4 +1,4 @@
-// Stars and rewards (J26-J28): the TV on each floor, the front door and its deliveries.
+// Stars and rewards: the TV on each floor, the front door and its deliveries.
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Rooms (J23-J25) and the rest (J34, J35): things to tap, the kitchen, the washing machine, a
+// Rooms and the rest: things to tap, the kitchen, the washing machine, a
 // frying pan and two costumes to wash, particle effects and the objects only a scene calls.
 using System;
 using UnityEngine;
@@ -16,7 +16,7 @@ public static partial class Scenes
 		fryingPan.myParticleSystem = Particles(panGo);
 		fryingPan.mySortingGroup = pan.mySortingGroup;
 
-		// The toilet paper pool's six sheets (J35), props waiting to be dispensed on level 1.
+		// The toilet paper pool's six sheets, props waiting to be dispensed on level 1.
 		for (int i = 0; i < 6; i++) Prop("PoolSheet_0" + (i + 1), House.transform, 73, 0, 1, "ToiletPaper").gameObject.SetActive(false);
 
 		// Two costumes to wash, crumpled: each folds back when washed.
@@ -144,7 +144,7 @@ public static partial class Scenes
 		adView.myAudioSource = adButton.gameObject.AddComponent<AudioSource>();
 		adView.ButtonAudioSource = adView.myAudioSource;
 
-		// J34: two particle effects that end themselves once their particles are done.
+		// Two particle effects that end themselves once their particles are done.
 		for (int i = 0; i < 2; i++)
 		{
 			GameObject effect = Obj(i == 0 ? "Effect_Deactivate" : "Effect_Destroy", null, 70 + 2 * i, 3, -1);
@@ -152,7 +152,7 @@ public static partial class Scenes
 			effect.AddComponent<CFX_AutoDestructShuriken>().OnlyDeactivate = i == 0;
 		}
 
-		// J35: what only a scene or an animation calls: a shop bag, a falling star, a toilet paper pool.
+		// What only a scene or an animation calls: a shop bag, a falling star, a toilet paper pool.
 		GameObject bagGo = Obj("ShopBag", null, 71, 0, -1);
 		Shop_Bag bag = bagGo.AddComponent<Shop_Bag>();
 		bag.mySpriteRenderer = Renderer(bagGo, "EmptyBag");

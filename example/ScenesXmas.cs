@@ -1,4 +1,4 @@
-// Christmas (J29-J33), on level 1 at x -9..0 (where the camera pans to): the gift boxes under the tree and their two buttons,
+// Christmas, on level 1 at x -9..0 (where the camera pans to): the gift boxes under the tree and their two buttons,
 // the tree's ad button and the portrait, the Christmas dinner, the oven with its two
 // buttons and the pies, and the Christmas TV.
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ public static partial class Scenes
 	static readonly string[] xmasFoods = { "Turkey", "Fish", "Ham", "Potatoes", "Carrots", "Greens", "Sauce", "Cake", "Pudding" };
 	static List<GameObject> xmasGifts, xmasTableDishes, xmasOvenDishes, xmasPies;
 
-	// The prefabs: presents, dishes for the table and the oven, pies (food goes onto the props group's plate).
+	// The prefabs: presents, dishes for the table and the oven, pies (food goes onto the Plate among the props).
 	static partial void XmasHouse()
 	{
 		xmasGifts = new List<GameObject>();

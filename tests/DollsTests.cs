@@ -16,7 +16,7 @@ public class DollsTests
 	}
 
 	[Fact]
-	public void J11_DraggedDollLandsOnTheFloorUnderIt()
+	public void DraggedDollLandsOnTheFloorUnderIt()
 	{
 		Session.Start(House);
 		for (int floor = 1; floor <= 4; floor++)
@@ -35,7 +35,7 @@ public class DollsTests
 	}
 
 	[Fact]
-	public void J12_DollSitsOnAFreeSeatAndStandsUpWhenPickedUp()
+	public void DollSitsOnAFreeSeatAndStandsUpWhenPickedUp()
 	{
 		Session.Start(House + "drag Doll_01 Chair\nwait 0.5");
 		ENV_Seat seat = Session.Get<ENV_Seat>("Chair");
@@ -59,7 +59,7 @@ public class DollsTests
 	}
 
 	[Fact]
-	public void J13_DollSleepsInBedAndTheBedKeepsItAcrossLevels()
+	public void DollSleepsInBedAndTheBedKeepsItAcrossLevels()
 	{
 		Session.Start(House + Upstairs + "drag Hat_Bed Doll_05/Rig/Head\ndrag Glasses_Bed Doll_05/Rig/Head/Face\nwait 0.2\ndrag Doll_05 Bed_Left\nwait 0.5");
 		PERSISTENCE keeper = PERSISTENCE.instance;
@@ -95,7 +95,7 @@ public class DollsTests
 	}
 
 	[Fact]
-	public void J14_DrawerTabsShowTheirDollsAndDollsOfTheOtherLevelWaitThere()
+	public void DrawerTabsShowTheirDollsAndDollsOfTheOtherLevelWaitThere()
 	{
 		Session.Start(House + "click DrawerButton\nwait 1");
 		Assert.False(Session.Find("Doll_06").activeSelf);
@@ -135,7 +135,7 @@ public class DollsTests
 	}
 
 	[Fact]
-	public void J15_DollWithFreePawsPushesTheTrolley()
+	public void DollWithFreePawsPushesTheTrolley()
 	{
 		Session.Start(House + "drag Trolley 20.9,-4.6\nwait 0.5");
 		Assert.True(Doll("Doll_01").isPushingTrolley);
@@ -157,7 +157,7 @@ public class DollsTests
 	}
 
 	[Fact]
-	public void J16_HeadsAndMeterStarsBlinkAgainAndAgain()
+	public void HeadsAndMeterStarsBlinkAgainAndAgain()
 	{
 		Session.Start(House + "tap TV\nclick PlayAdButton\nclick TVStar\nwait 30");
 		foreach (string blinker in new[] { "Doll_01/Rig/Head", "Doll_04/Rig/Head", "PERSISTENCE/StarMeter/MeterStar_01" })

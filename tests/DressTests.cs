@@ -12,7 +12,7 @@ public class DressTests
 	}
 
 	[Fact]
-	public void J17_ACostumeOnADollIsWornAndTheOldOutfitLiesCrumpledInItsColour()
+	public void ACostumeOnADollIsWornAndTheOldOutfitLiesCrumpledInItsColour()
 	{
 		Session.Start(House + "drag Doll_02 Chair\nwait 0.5\ndrag Costume_01 Doll_01/Rig/Body\nwait 1\ndrag Costume_02 Doll_02/Rig/Body\nwait 1");
 
@@ -35,7 +35,7 @@ public class DressTests
 	}
 
 	[Fact]
-	public void J18_AHatIsWornOverTuckedEarsAndPlacedForTheSpecies()
+	public void AHatIsWornOverTuckedEarsAndPlacedForTheSpecies()
 	{
 		Session.Start(House + "drag Hat_01 Doll_01/Rig/Head\ndrag Hat_02 Doll_03/Rig/Head\nwait 0.5");
 
@@ -58,7 +58,7 @@ public class DressTests
 	}
 
 	[Fact]
-	public void J19_GlassesAndABeardArePlacedOnTheFaceForTheSpecies()
+	public void GlassesAndABeardArePlacedOnTheFaceForTheSpecies()
 	{
 		Session.Start(House + "drag Glasses_01 Doll_01/Rig/Head/Face\ndrag Beard_01 Doll_03/Rig/Head/Face\nwait 0.5");
 
@@ -70,7 +70,7 @@ public class DressTests
 	}
 
 	[Fact]
-	public void J20_FoodDroppedOnAMouthIsEatenAndBesideTheDollIsNot()
+	public void FoodDroppedOnAMouthIsEatenAndBesideTheDollIsNot()
 	{
 		Session.Start(House + "drag Cupcake 29.5,-4.3\nwait 1");
 		Assert.True(Session.Find("Cupcake").activeSelf);
@@ -85,7 +85,7 @@ public class DressTests
 	}
 
 	[Fact]
-	public void J21_ABottlePoursTwiceIntoEmptyGlassesAndAFullGlassIsDrunk()
+	public void ABottlePoursTwiceIntoEmptyGlassesAndAFullGlassIsDrunk()
 	{
 		Session.Start(House + "drag Bottle Glass_01\nwait 1");
 		Prop_Bottle bottle = Session.Get<Prop_Bottle>("Bottle/BottleBody");
@@ -108,7 +108,7 @@ public class DressTests
 	}
 
 	[Fact]
-	public void J22_ShampooWashesThreeTimesAndPerfumeSpraysTwiceThenTheyLieDown()
+	public void ShampooWashesThreeTimesAndPerfumeSpraysTwiceThenTheyLieDown()
 	{
 		string washes = "";
 		for (int i = 0; i < 4; i++) washes += "drag Shampoo Doll_04/Rig/Head\nwait 1\n";

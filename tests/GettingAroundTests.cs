@@ -5,7 +5,7 @@ using Xunit;
 public class GettingAroundTests
 {
 	[Fact]
-	public void J1_StartAppliesTheRemoteSettingsAndRecordsTheVersion()
+	public void StartAppliesTheRemoteSettingsAndRecordsTheVersion()
 	{
 		string output = Session.Start("wait 0.5", "FreeStarFrequency=High", "FreeStarInterval=2", "XmasIconShow=true", "HotelIconShow=false");
 
@@ -20,7 +20,7 @@ public class GettingAroundTests
 	}
 
 	[Fact]
-	public void J2_LevelsShowTheirOwnPropsDollsAndStars()
+	public void LevelsShowTheirOwnPropsDollsAndStars()
 	{
 		Session.Start("click MapButton_House\nwait 1\ndrag FryingPan 36,-4.6\nclick XMAS_OvenButton_Free/UnclickedButton\nwait 2\ntap StaircaseButton");
 		GameObject dishInOven = Session.Find("OvenDish_Turkey(Clone)");
@@ -54,7 +54,7 @@ public class GettingAroundTests
 	}
 
 	[Fact]
-	public void J3_BackgroundPansInsideTheEdgesOfEachScreenAndPropsPanAtTheScreenEdge()
+	public void BackgroundPansInsideTheEdgesOfEachScreenAndPropsPanAtTheScreenEdge()
 	{
 		foreach (var screen in new[] { ("1024x768", 0f, 60f), ("1280x800", 2f, 58f), ("1920x1080", 3f, 57f) })
 		{
@@ -68,7 +68,7 @@ public class GettingAroundTests
 	}
 
 	[Fact]
-	public void J4_PromoButtonsOpenTheirStorePages()
+	public void PromoButtonsOpenTheirStorePages()
 	{
 		string output = Session.Start("click Promo_Xmas\nclick Promo_Halloween\nclick Promo_Hotel\nclick Promo_Village\nclick Promo_More");
 		foreach (string game in new[] { "Xmas", "Halloween", "Hotel", "Village" })
@@ -85,7 +85,7 @@ public class GettingAroundTests
 	}
 
 	[Fact]
-	public void J34_FinishedParticleEffectsDeactivateOrDestroyTheirObject()
+	public void FinishedParticleEffectsDeactivateOrDestroyTheirObject()
 	{
 		Session.Start("click MapButton_House\nwait 0.5");
 		Assert.True(Session.Find("Effect_Deactivate").activeSelf);
@@ -96,7 +96,7 @@ public class GettingAroundTests
 	}
 
 	[Fact]
-	public void J35_CallsOnlyAScenesAnimationsMakeRunAsWritten()
+	public void CallsOnlyAScenesAnimationsMakeRunAsWritten()
 	{
 		Session.Start("click MapButton_House\nwait 0.5");
 		Shop_Bag bag = Session.Get<Shop_Bag>("ShopBag");

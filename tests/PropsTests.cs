@@ -20,7 +20,7 @@ public class PropsTests
 	}
 
 	[Fact]
-	public void J5_ADroppedPropLandsOnTheFloorOrShelfUnderIt()
+	public void ADroppedPropLandsOnTheFloorOrShelfUnderIt()
 	{
 		Session.Start(House + "drag Teddy 2,-3.6\nwait 0.06");
 		Prop_Controller teddy = Session.Get<Prop_Controller>("Teddy");
@@ -45,7 +45,7 @@ public class PropsTests
 	}
 
 	[Fact]
-	public void J6_APawHoldsOnePropUntilItIsTakenAway()
+	public void APawHoldsOnePropUntilItIsTakenAway()
 	{
 		Session.Start(House + "drag Ball Doll_01/Rig/LeftArm\nwait 0.5");
 		Doll_Arm arm = Session.Get<Doll_Arm>("Doll_01/Rig/LeftArm");
@@ -67,7 +67,7 @@ public class PropsTests
 	}
 
 	[Fact]
-	public void J7_ACupStacksOnASaucerAndComesOffAgain()
+	public void ACupStacksOnASaucerAndComesOffAgain()
 	{
 		Session.Start(House + "drag Cup Saucer\nwait 0.5\ndrag Saucer 3,-3.6\nwait 1");
 		Transform cup = Session.Find("Cup").transform, saucer = Session.Find("Saucer").transform;
@@ -83,7 +83,7 @@ public class PropsTests
 	}
 
 	[Fact]
-	public void J8_ContainersTakeTenToysThreeFoodsAndABagSpills()
+	public void ContainersTakeTenToysThreeFoodsAndABagSpills()
 	{
 		string toys = "";
 		for (int i = 1; i <= 11; i++) toys += "drag Toy_" + i.ToString("00") + " ToyBox\nwait 0.3\n";
@@ -110,7 +110,7 @@ public class PropsTests
 	}
 
 	[Fact]
-	public void J9_TheOpenBinAndTheToiletTakeWhatIsDroppedInThem()
+	public void TheOpenBinAndTheToiletTakeWhatIsDroppedInThem()
 	{
 		Session.Start(House + "drag Teddy Bin\nwait 1");
 		Assert.True(Session.Find("Teddy").activeSelf);
@@ -128,7 +128,7 @@ public class PropsTests
 	}
 
 	[Fact]
-	public void J10_DispensersLeaveANewOneBehindAndRollsRefillTheirHolders()
+	public void DispensersLeaveANewOneBehindAndRollsRefillTheirHolders()
 	{
 		Session.Start(House + "drag Candy 2,-3.6\ndrag StockingPresent 3,0\nwait 1");
 		Assert.True(Session.Get<SpriteRenderer>("Candy").enabled);

@@ -23,7 +23,7 @@ public class RewardsTests
 	}
 
 	[Fact]
-	public void J26_FreeStarsAppearOneByOneAndATappedStarFliesIntoTheMeter()
+	public void FreeStarsAppearOneByOneAndATappedStarFliesIntoTheMeter()
 	{
 		Session.Start(House + "wait 1.6", "FreeStarFrequency=High", "FreeStarInterval=2");
 		Assert.Equal(1, Stars().numberOfFreeStarsOnScreen);
@@ -72,7 +72,7 @@ public class RewardsTests
 	}
 
 	[Fact]
-	public void J27_TVStarsFillTheMeter_ARewardAndTheNextPresentColour()
+	public void TVStarsFillTheMeter_ARewardAndTheNextPresentColour()
 	{
 		Session.Start(House + "tap TV");
 		Assert.True(Session.Find("TV_FullScreenPanel").activeSelf);
@@ -100,7 +100,7 @@ public class RewardsTests
 	}
 
 	[Fact]
-	public void J27_ASkippedAdGivesNoStar_NoAdTurnsTheTVOff()
+	public void ASkippedAdGivesNoStar_NoAdTurnsTheTVOff()
 	{
 		string output = Session.Start(House + "ads skip\ntap TV\n" + TVStar);
 		Assert.Contains("Analytics: Ad_Skip_TV", output);
@@ -120,7 +120,7 @@ public class RewardsTests
 	}
 
 	[Fact]
-	public void J28_ThreeDeliveriesInTurn_PresentPizzaAndGroceries()
+	public void ThreeDeliveriesInTurn_PresentPizzaAndGroceries()
 	{
 		FirstDeliveryIsThePostman();
 		string output = Session.Start(House + FillMeter + FillMeter + FillMeter + Delivery);

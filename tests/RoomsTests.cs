@@ -7,7 +7,7 @@ public class RoomsTests
 	const string House = "click MapButton_House\nwait 0.5\n";
 
 	[Fact]
-	public void J23_TappedThingsSwitchAndSwitchBack()
+	public void TappedThingsSwitchAndSwitchBack()
 	{
 		string[] things = { "Lamp", "Window", "Door", "DoubleDoor", "Fireplace", "Radio", "SoundEffect", "AnimatedObject", "XmasTree" };
 		Session.Start(House);
@@ -46,7 +46,7 @@ public class RoomsTests
 	}
 
 	[Fact]
-	public void J24_PanSizzlesOnlyOnBurnersThatAreOn_OvenAndDishwasherDoors()
+	public void PanSizzlesOnlyOnBurnersThatAreOn_OvenAndDishwasherDoors()
 	{
 		Session.Start(House + "drag FryingPan Hob\nwait 1\ntap HobBurners");
 		ParticleSystem sizzle = Session.Get<Prop_FryingPan>("FryingPan/Pan").myParticleSystem;
@@ -72,7 +72,7 @@ public class RoomsTests
 	}
 
 	[Fact]
-	public void J25_WashingMachineKeepsClothesAcrossLevelsAndWashesThemForAnAd()
+	public void WashingMachineKeepsClothesAcrossLevelsAndWashesThemForAnAd()
 	{
 		Session.Start(House + "drag WashCostume_01 WashingMachine\ndrag WashCostume_02 WashingMachine\nwait 0.5\n"
 			+ "tap StaircaseButton\nwait 1\ntap StaircaseButton\nwait 1");

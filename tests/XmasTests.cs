@@ -17,7 +17,7 @@ public class XmasTests
 	}
 
 	[Fact]
-	public void J29_ButtonsRevealGiftBoxesThatUnwrapToPresents()
+	public void ButtonsRevealGiftBoxesThatUnwrapToPresents()
 	{
 		// A running timer takes no second press, and an ad skipped meanwhile only pauses it: one box.
 		string timer = "click XMAS_PresentButton_Free/UnclickedButton\n";
@@ -57,7 +57,7 @@ public class XmasTests
 	}
 
 	[Fact]
-	public void J30_EachAdAtTheTreeLightsThePortrait()
+	public void EachAdAtTheTreeLightsThePortrait()
 	{
 		string output = Session.Start(House + Repeat("tap XMAS_TreeButton", 7) + "ads fail\ntap XMAS_TreeButton\nwait 0.1");
 		XMAS_Portrait portrait = Session.Get<XMAS_Portrait>("XMAS_Portrait");
@@ -79,7 +79,7 @@ public class XmasTests
 	}
 
 	[Fact]
-	public void J31_DinnerIsServedUncoveredAndTakenToAPlate()
+	public void DinnerIsServedUncoveredAndTakenToAPlate()
 	{
 		Session.Start(House + "click ServeDinnerButton");
 		string[] firstGroup = { "Cover_Fish", "Cover_Greens", "Cover_Cake" };
@@ -108,7 +108,7 @@ public class XmasTests
 	}
 
 	[Fact]
-	public void J32_TheOvenCooksDishesAndItsAdServesPies()
+	public void TheOvenCooksDishesAndItsAdServesPies()
 	{
 		string[] foods = { "Turkey", "Fish", "Ham", "Potatoes", "Carrots", "Greens", "Sauce", "Cake", "Pudding" };
 		Session.Start(House + "click XMAS_OvenButton_Free/UnclickedButton\nclick XMAS_OvenButton_Free/UnclickedButton\nwait 1.1");
@@ -123,7 +123,7 @@ public class XmasTests
 		Assert.Equal("OvenClosed", oven.mySpriteRenderer.sprite.name);
 		Assert.True(Session.Find("XMAS_OvenButton_Free/UnclickedButton").activeSelf);
 		Assert.True(dish.PortionCollider2d.enabled);
-		Assert.Equal(FloorLine(4) + 0.4f, dish.transform.position.y, 3);
+		Assert.Equal(Scenes.FloorY(4), dish.transform.position.y, 3);
 
 		// Nine dishes in turn, then the first again.
 		for (int i = 1; i < 9; i++)
@@ -138,10 +138,8 @@ public class XmasTests
 		Assert.Equal(2, Session.Get<UI_Star_Meter>("StarMeter").meterCount);
 	}
 
-	static float FloorLine(int floor) { return -7f + floor; }
-
 	[Fact]
-	public void J33_TheChristmasTVShowsAndPlaysAnAd()
+	public void TheChristmasTVShowsAndPlaysAnAd()
 	{
 		string output = Session.Start(House + "tap XMAS_TV\nwait 0.1");
 		Assert.Equal("XmasTVOn", Session.Get<SpriteRenderer>("XMAS_TV").sprite.name);
